@@ -1,0 +1,7 @@
+namespace DXFConversion.Entities.Extensions
+{
+    class FigOrientationData
+    {
+        public int MinX, MinY, MaxX, MaxY;
+    }
+}
