@@ -369,15 +369,15 @@ namespace RENLAVIA.PD3Ctrl_V2
         {
             // Read and write modes are stored per range ID on the communication object, not on
             // this instance.
-            get { return ControllerComm.get_ReadType(mvarBaseAddress.ID); }
-            set { this.ControllerComm.set_ReadType(mvarBaseAddress.ID, value); }
+            get { return (RENLAVIA.Communication.ET_ReadType)ControllerComm[mvarBaseAddress.ID]; }
+            set { this.ControllerComm[mvarBaseAddress.ID] = (global::ControllerComm.class_ControllerCommunication.enumReadType)value; }
         }
 
         [Browsable(false)]
         public ET_WriteType WriteType
         {
-            get { return ControllerComm.get_WriteType(mvarBaseAddress.ID); }
-            set { this.ControllerComm.set_WriteType(mvarBaseAddress.ID, value); }
+            get { return (RENLAVIA.Communication.ET_WriteType)ControllerComm.get_WriteType(mvarBaseAddress.ID); }
+            set { this.ControllerComm.set_WriteType(mvarBaseAddress.ID, (global::ControllerComm.class_ControllerCommunication.enumWriteType)value); }
         }
 
         [PLCInfo("INT")]
@@ -582,15 +582,15 @@ namespace RENLAVIA.PD3Ctrl_V2
         [Browsable(false)]
         public ET_ReadType ReadType
         {
-            get { return this.ControllerComm.get_ReadType(mvarBaseAddress.ID); }
-            set { this.ControllerComm.set_ReadType(mvarBaseAddress.ID, value); }
+            get { return (RENLAVIA.Communication.ET_ReadType)this.ControllerComm[mvarBaseAddress.ID]; }
+            set { this.ControllerComm[mvarBaseAddress.ID] = (global::ControllerComm.class_ControllerCommunication.enumReadType)value; }
         }
 
         [Browsable(false)]
         public ET_WriteType WriteType
         {
-            get { return this.ControllerComm.get_WriteType(mvarBaseAddress.ID); }
-            set { this.ControllerComm.set_WriteType(mvarBaseAddress.ID, value); }
+            get { return (RENLAVIA.Communication.ET_WriteType)this.ControllerComm.get_WriteType(mvarBaseAddress.ID); }
+            set { this.ControllerComm.set_WriteType(mvarBaseAddress.ID, (global::ControllerComm.class_ControllerCommunication.enumWriteType)value); }
         }
 
         #endregion Interface

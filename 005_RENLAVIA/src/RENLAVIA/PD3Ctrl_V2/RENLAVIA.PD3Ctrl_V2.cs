@@ -100,11 +100,11 @@ namespace RENLAVIA.PD3Ctrl_V2
             {
                 // Read and write types are kept per ID inside the communication object. They are
                 // not kept in this class, so every record with the same ID shares them.
-                return this.ControllerComm.get_ReadType(mvarBaseAddress.ID);
+                return (RENLAVIA.Communication.ET_ReadType)this.ControllerComm[mvarBaseAddress.ID];
             }
             set
             {
-                this.ControllerComm.set_ReadType(mvarBaseAddress.ID, value);
+                this.ControllerComm[mvarBaseAddress.ID] = (global::ControllerComm.class_ControllerCommunication.enumReadType)value;
             }
         }
         [System.ComponentModel.Browsable(false)]
@@ -112,11 +112,11 @@ namespace RENLAVIA.PD3Ctrl_V2
         {
             get
             {
-                return this.ControllerComm.get_WriteType(mvarBaseAddress.ID);
+                return (RENLAVIA.Communication.ET_WriteType)this.ControllerComm.get_WriteType(mvarBaseAddress.ID);
             }
             set
             {
-                this.ControllerComm.set_WriteType(mvarBaseAddress.ID, value);
+                this.ControllerComm.set_WriteType(mvarBaseAddress.ID, (global::ControllerComm.class_ControllerCommunication.enumWriteType)value);
             }
         }
 

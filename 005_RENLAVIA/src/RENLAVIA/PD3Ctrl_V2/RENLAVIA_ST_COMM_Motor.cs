@@ -44,11 +44,11 @@ namespace RENLAVIA.PD3Ctrl_V2
         { 
             get 
             { 
-                return (ControllerComm.get_ReadType(mvarBaseAddress.ID));
+                return ((RENLAVIA.Communication.ET_ReadType)ControllerComm[mvarBaseAddress.ID]);
             } 
             set 
             { 
-                ControllerComm.set_ReadType(mvarBaseAddress.ID, value);
+                ControllerComm[mvarBaseAddress.ID] = (global::ControllerComm.class_ControllerCommunication.enumReadType)value;
             } 
         }
     	[System.ComponentModel.Browsable(false)] 
@@ -56,11 +56,11 @@ namespace RENLAVIA.PD3Ctrl_V2
         { 
             get 
             { 
-                return (ControllerComm.get_WriteType(mvarBaseAddress.ID));
+                return ((RENLAVIA.Communication.ET_WriteType)ControllerComm.get_WriteType(mvarBaseAddress.ID));
             } 
             set 
             { 
-                ControllerComm.set_WriteType(mvarBaseAddress.ID, value);
+                ControllerComm.set_WriteType(mvarBaseAddress.ID, (global::ControllerComm.class_ControllerCommunication.enumWriteType)value);
             } 
         }
 	    

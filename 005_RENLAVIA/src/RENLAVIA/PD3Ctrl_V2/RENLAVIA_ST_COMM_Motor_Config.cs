@@ -60,14 +60,14 @@ namespace RENLAVIA.PD3Ctrl_V2
         {
             // ReadType and WriteType are keyed by the address ID, so they follow whatever
             // BaseAddress is current.
-            get { return ControllerComm.get_ReadType(mvarBaseAddress.ID); }
-            set { ControllerComm.set_ReadType(mvarBaseAddress.ID, value); }
+            get { return (RENLAVIA.Communication.ET_ReadType)ControllerComm[mvarBaseAddress.ID]; }
+            set { ControllerComm[mvarBaseAddress.ID] = (global::ControllerComm.class_ControllerCommunication.enumReadType)value; }
         }
         [System.ComponentModel.Browsable(false)]
         public ET_WriteType WriteType
         {
-            get { return ControllerComm.get_WriteType(mvarBaseAddress.ID); }
-            set { ControllerComm.set_WriteType(mvarBaseAddress.ID, value); }
+            get { return (RENLAVIA.Communication.ET_WriteType)ControllerComm.get_WriteType(mvarBaseAddress.ID); }
+            set { ControllerComm.set_WriteType(mvarBaseAddress.ID, (global::ControllerComm.class_ControllerCommunication.enumWriteType)value); }
         }
         [PLCInfo("BOOL")]
         public bool xInfinite

@@ -99,14 +99,14 @@ namespace RENLAVIA.PD3Ctrl_V2
         [System.ComponentModel.Browsable(false)]
         public RENLAVIA.Communication.ET_ReadType ReadType
 		{
-			get { return this.ControllerComm.get_ReadType(this.mvarBaseAddress.ID); }
-			set { this.ControllerComm.set_ReadType(this.mvarBaseAddress.ID, value); }
+			get { return (RENLAVIA.Communication.ET_ReadType)this.ControllerComm[this.mvarBaseAddress.ID]; }
+			set { this.ControllerComm[this.mvarBaseAddress.ID] = (global::ControllerComm.class_ControllerCommunication.enumReadType)value; }
 		}
 		[System.ComponentModel.Browsable(false)]
         public RENLAVIA.Communication.ET_WriteType WriteType
 		{
-			get { return this.ControllerComm.get_WriteType(this.mvarBaseAddress.ID); }
-			set { this.ControllerComm.set_WriteType(this.mvarBaseAddress.ID, value); }
+			get { return (RENLAVIA.Communication.ET_WriteType)this.ControllerComm.get_WriteType(this.mvarBaseAddress.ID); }
+			set { this.ControllerComm.set_WriteType(this.mvarBaseAddress.ID, (global::ControllerComm.class_ControllerCommunication.enumWriteType)value); }
 		}
         #endregion
         #endregion

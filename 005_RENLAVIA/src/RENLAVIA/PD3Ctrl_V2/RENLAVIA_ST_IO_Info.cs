@@ -215,15 +215,15 @@ namespace RENLAVIA.PD3Ctrl_V2
         {
             // This is keyed by the base address ID and needs SetComm to have run first, because
             // otherwise ControllerComm is null.
-            get { return ControllerComm.ReadType[mvarBaseAddress.ID]; }
-            set { ControllerComm.ReadType[mvarBaseAddress.ID] = value; }
+            get { return (RENLAVIA.Communication.ET_ReadType)ControllerComm[mvarBaseAddress.ID]; }
+            set { ControllerComm[mvarBaseAddress.ID] = (global::ControllerComm.class_ControllerCommunication.enumReadType)value; }
         }
 
         [System.ComponentModel.Browsable(false)]
         public ET_WriteType WriteType
         {
-            get { return ControllerComm.WriteType[mvarBaseAddress.ID]; }
-            set { ControllerComm.WriteType[mvarBaseAddress.ID] = value; }
+            get { return (RENLAVIA.Communication.ET_WriteType)ControllerComm.get_WriteType(mvarBaseAddress.ID); }
+            set { ControllerComm.set_WriteType(mvarBaseAddress.ID, (global::ControllerComm.class_ControllerCommunication.enumWriteType)value); }
         }
 
 

@@ -1,7 +1,7 @@
 namespace RENLAVIA.PD3Ctrl_V3
 {
     using RENLAVIA.Communication;
-    using RENLAVIA.PD3Ctrl_Identification_V3;
+    using ITF_RENLAVIA_ST_Identification = RENLAVIA.PD3Ctrl_Identification_V3.ITF_RENLAVIA_ST_Identification;
     using System.ComponentModel;
 
     public class RENLAVIA_ST_COMM_IO : RENLAVIA_IData, ITF_RENLAVIA_ST_COMM_IO
@@ -264,7 +264,7 @@ namespace RENLAVIA.PD3Ctrl_V3
 namespace RENLAVIA.PD3Ctrl_V3
 {
     using RENLAVIA.Communication;
-    using RENLAVIA.PD3Ctrl_Identification_V3;
+    using ITF_RENLAVIA_ST_Identification = RENLAVIA.PD3Ctrl_Identification_V3.ITF_RENLAVIA_ST_Identification;
     using System.ComponentModel;
 
     /// <summary>
