@@ -854,8 +854,8 @@ namespace DXFConversion
                         {
                             break;
                         }
-                        // For a closed spline the last segment goes to control point 1, not 0.
-                        second = 1;
+                        // For a closed spline the last segment goes back to control point 0.
+                        second = 0;
                     }
                     Line l = new Line();
                     if (s.ControlPoints[first].X.HasValue) l.Start.X = GetValue(s.ControlPoints[first].X); if (s.ControlPoints[first].Y.HasValue) l.Start.Y = GetValue(s.ControlPoints[first].Y); if (s.ControlPoints[first].Z.HasValue) l.Start.Z = GetValue(s.ControlPoints[first].Z);
@@ -1111,9 +1111,10 @@ namespace DXFConversion
 
             double x = GetValue(offset.X);
             double y = GetValue(offset.Y);
-            // The offset is applied only when both X and Y differ from zero; an insert at (5,0) is
-            // not moved.
-            bool offsetpos = Math.Abs(x) > 1e-6 && Math.Abs(y) > 1e-6;
+            // The offset is applied when X or Y differs from zero; an insert at (5,0) is moved too.
+            bool offsetpos = Math.Abs(x) > 1e-6 || Math.Abs(y) > 1e-6;
+            // The entity added is the translated one.
+            EntityBase item = entity as EntityBase;
             if (entity is Figure)
             {
                 Figure entity1 = entity as Figure;
@@ -1132,7 +1133,7 @@ namespace DXFConversion
             {
                 Line entity1 = entity as Line;
                 if (offsetpos)
-                    entity1 = entity1.Translate(x, y);
+                    item = entity1 = entity1.Translate(x, y);
                 // Lines and arcs shorter than the minimum gap distance are dropped; full circles
                 // are kept whatever their length.
                 if (entity1.Length() < Settings.MinimumGapDistance)
@@ -1143,7 +1144,7 @@ namespace DXFConversion
             {
                 Arc entity1 = entity as Arc;
                 if (offsetpos)
-                    entity1 = entity1.Translate(x, y);
+                    item = entity1 = entity1.Translate(x, y);
                 if (!entity1.Circle)
                 {
                     if (entity1.Length() < Settings.MinimumGapDistance)
@@ -1151,7 +1152,6 @@ namespace DXFConversion
                 }
             }
 
-            EntityBase item = entity as EntityBase;
             if (item != null)
             {
                 if (!Insert)
@@ -1182,7 +1182,7 @@ namespace DXFConversion
                     while (i2 < Figures.Count())
                     {
                         Figure fig2 = Figures[i2];
-                        if (AddToFigure(Figures, fig, fig2, fig.Layer, fig.Color, offset))
+                        if (AddToFigure(Figures, fig, fig2, fig2.Layer, fig2.Color, offset))
                         {
                             Figures.RemoveAt(i2);
                             i2--;
@@ -1400,7 +1400,7 @@ namespace DXFConversion
                         bool found = line.Length > 0;
                         // With Check_N, only lines that begin with N are decoded.
                         if (configuration.Check_N)
-                            found = found & (line.Substring(0, 1) == "N");
+                            found = found && (line.Substring(0, 1) == "N");
                         if (found)
                         {
                             found = false;
@@ -1433,8 +1433,8 @@ namespace DXFConversion
                                 limits[2].Maximum = Math.Max(limits[2].Maximum, LastZ);
                             }
                             EntityBase entity = GCodeToEntity(line, ref RelativeAxis, ref LastX, ref LastY, ref LastZ);
-                            // GCodeToEntity returns null for lines without a movement, so calling
-                            // Length on that result throws.
+                            // GCodeToEntity returns null for lines without a movement; Length of
+                            // null is 0, so no entity is kept for them.
                             if (entity.Length() < Settings.MinimumGapDistance)
                                 entity = null;
 
@@ -1550,10 +1550,10 @@ namespace DXFConversion
                             while (i2 < Figures.Count())
                             {
                                 Figure fig2 = Figures[i2];
-                                // Joining here uses a zero offset and each figure's own layer and
-                                // colour; as above, a joined figure is removed and i2 stays on the
-                                // same index.
-                                if (AddToFigure(Figures, fig, fig2, fig.Layer, fig.Color))
+                                // Joining here uses a zero offset and fig2's own layer and colour,
+                                // which must match fig's; as above, a joined figure is removed and
+                                // i2 stays on the same index.
+                                if (AddToFigure(Figures, fig, fig2, fig2.Layer, fig2.Color))
                                 {
                                     Figures.RemoveAt(i2);
                                     i2--;

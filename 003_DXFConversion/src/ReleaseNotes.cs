@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using System.Windows.Controls;
 using System.Windows;
 using System.Reflection;
 using ReleaseNotesLib.Classes;

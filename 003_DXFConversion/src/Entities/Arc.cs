@@ -199,12 +199,12 @@ namespace DXFConversion.Entities
         public Arc Mirror(Point p1, Point p2)
         {
             double R1 = MyMath.RadToDeg(MyMath.GetAngle(p1.X, p1.Y, p2.X, p2.Y));
-            // Rotates so that the line p1→p2 lies along the x axis, negates Y, and then rotates
-            // back.
+            // Rotates so that the line p1→p2 lies along the x axis, reflects Y about p1.Y (as
+            // Line.Mirror does), and then rotates back.
             Arc A = Rotate(-R1, p1);
-            A.Center.Y = -A.Center.Y;
-            A.Start.Y = -A.Start.Y;
-            A.End.Y = -A.End.Y;
+            A.Center.Y = 2 * p1.Y - A.Center.Y;
+            A.Start.Y = 2 * p1.Y - A.Start.Y;
+            A.End.Y = 2 * p1.Y - A.End.Y;
             // A reflection reverses the direction of travel, so Start and End are swapped to
             // restore the order.
             Point PSwap = A.Start.Clone();

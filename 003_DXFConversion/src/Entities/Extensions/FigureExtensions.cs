@@ -909,11 +909,11 @@ namespace DXFConversion.Entities.Extensions
                 // The first path must end at the joining point and the second must start there, so
                 // each is reversed when the matched end is on the wrong side.
                 if (startEndPointsDistanceToStart[n1].IsStartPoint)
-                    lines[startEndPointsDistanceToStart[n1].FigNr].Reverse();
+                    lines[startEndPointsDistanceToStart[n1].FigNr] = lines[startEndPointsDistanceToStart[n1].FigNr].Reverse();
                 if (!startEndPointsDistanceToStart[n2].IsStartPoint)
-                    lines[startEndPointsDistanceToStart[n2].FigNr].Reverse();
+                    lines[startEndPointsDistanceToStart[n2].FigNr] = lines[startEndPointsDistanceToStart[n2].FigNr].Reverse();
                 if (reverseN2)
-                    lines[startEndPointsDistanceToStart[n2].FigNr].Reverse();
+                    lines[startEndPointsDistanceToStart[n2].FigNr] = lines[startEndPointsDistanceToStart[n2].FigNr].Reverse();
 
                 ConnectFigures(lines[startEndPointsDistanceToStart[n1].FigNr],
                                lines[startEndPointsDistanceToStart[n2].FigNr], fig);
