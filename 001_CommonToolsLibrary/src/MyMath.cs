@@ -385,9 +385,9 @@ namespace CommonToolsLibrary
             if (Math.Abs(accuracy) < 0.000001)
                 return value;
 
-            // Convert.ToInt32 rounds to even rather than truncating, and it throws
-            // OverflowException when value/accuracy falls outside the int range.
-            int c = Convert.ToInt32(value / accuracy);
+            // Math.Truncate drops the fraction (Convert.ToInt32 alone would round), and
+            // Convert.ToInt32 throws OverflowException when value/accuracy falls outside the int range.
+            int c = Convert.ToInt32(Math.Truncate(value / accuracy));
             return (c * accuracy);
         }
 
@@ -396,9 +396,8 @@ namespace CommonToolsLibrary
             if (Math.Abs(accuracy) < 0.000001)
                 return value;
 
-            // The extra +0.5 comes on top of Convert.ToInt32's own rounding. With value 1.0 and
-            // accuracy 1, 1.5 rounds to even and gives 2.
-            int c = Convert.ToInt32(value / accuracy + 0.5);
+            // Halves round up: with value 1.5 and accuracy 1, Floor(2.0) gives 2; value 1.0 stays 1.
+            int c = Convert.ToInt32(Math.Floor(value / accuracy + 0.5));
             return (c * accuracy);
         }
 
@@ -407,9 +406,8 @@ namespace CommonToolsLibrary
             if (Math.Abs(accuracy) < 0.000001)
                 return value;
 
-            // For value 1.4 and accuracy 1, 0.9 rounds to 1. For value 1.0 and accuracy 1, 0.5
-            // rounds to even and gives 0.
-            int c = Convert.ToInt32(value / accuracy - 0.5);
+            // For value 1.4 and accuracy 1 this gives 1, for value 1.0 it gives 1.
+            int c = Convert.ToInt32(Math.Floor(value / accuracy));
             return (c * accuracy);
         }
 

@@ -61,10 +61,9 @@ namespace CommonToolsLibrary
                     }
                     else
                     {
-                        // GetMethod with default binding finds public methods only, and
-                        // MemberwiseClone is protected, so this is normally null and the entry is
-                        // added by reference.
-                        MethodInfo method = entrytype.GetMethod("MemberwiseClone");
+                        // MemberwiseClone is protected, so it is looked up as a non-public
+                        // instance method; it gives a shallow copy of the entry.
+                        MethodInfo method = entrytype.GetMethod("MemberwiseClone", BindingFlags.NonPublic | BindingFlags.Instance);
                         if (method != null)
                             newList.Add((T)method.Invoke(originalList[i], new object[] { }));
                         else
