@@ -49,8 +49,10 @@ namespace DXFConversion
                     return false;
                 return SGLock.SglSearchLock(productId.Value) == SGLock.SGL_SUCCESS;
             }
-            catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException || ex is BadImageFormatException)
+            catch (Exception)
             {
+                // DllNotFoundException, EntryPointNotFoundException, BadImageFormatException ...:
+                // no usable dongle library is a refusal.
                 return false;
             }
         }
