@@ -38,6 +38,14 @@ namespace DXFConversion.Entities.Extensions
             return MyMath.RadToDeg(MyMath.GetAngle(line.Start.X, line.Start.Y, line.End.X, line.End.Y));
         }
 
+        /// <summary>
+        /// Direction from p1 to p2 in radians, 0..2·pi.
+        /// </summary>
+        public static double AngleTo(this Point p1, Point p2)
+        {
+            return MyMath.GetAngle(p1.X, p1.Y, p2.X, p2.Y);
+        }
+
         public static double DistanceTo(this Point p1, Point p2)
         {
             return MyMath.Distance2ptn(p1.X, p1.Y, p2.X, p2.Y);
