@@ -35,7 +35,7 @@ namespace DXFConversion.Entities.Extensions
         /// </summary>
         public static double Angle(this Line line)
         {
-            return MyMath.RadToDeg(MyMath.GetAngle(line.Start.X, line.Start.Y, line.End.X, line.End.Y));
+            return MyMath.RadToDeg(line.Start.AngleTo(line.End));
         }
 
         /// <summary>
