@@ -2840,11 +2840,11 @@ namespace DXFConversion.UserControls
             this.Head.BackColor = System.Drawing.Color.Transparent;
             this.Head.BorderColor = System.Drawing.Color.DarkRed;
             this.Head.FillColor = System.Drawing.Color.Red;
-            this.Head.LineType = CommonToolsLibrary.Winforms.UserControls.UC_Shape.shapeLineType.Solid;
+            this.Head.LineType = CommonToolsLibrary.Winforms.UserControls.UC_Shape.shapeLineType.solid;
             this.Head.Location = new System.Drawing.Point(419, 417);
             this.Head.Margin = new System.Windows.Forms.Padding(5);
             this.Head.Name = "Head";
-            this.Head.ShapeType = CommonToolsLibrary.Winforms.UserControls.UC_Shape.shapeType.Circle;
+            this.Head.ShapeType = CommonToolsLibrary.Winforms.UserControls.UC_Shape.shapeType.ellipse;
             this.Head.Size = new System.Drawing.Size(15, 15);
             this.Head.TabIndex = 87;
             this.Head.Visible = false;

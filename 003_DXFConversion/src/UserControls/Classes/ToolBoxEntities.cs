@@ -601,21 +601,6 @@ namespace DXFConversion.UserControls.Classes
         }
     }
     #region Enabled
-    public interface IF_ToolBoxEntity
-    {
-        int ID { get; set; }
-        void ProcessAll();
-        void Translate(double dx, double dy);
-        void Rotate(double cx, double cy, double angle);
-        void Scale(double x, double y, double factor);
-        void EnableEvents();
-
-        void DisableEvents();
-    }
-    public interface IF_ToolBoxOption
-    {
-        bool Enabled { get; set; }
-    }
     [Serializable]
     public class ToolBox_BaseClass : INotifyPropertyChanged
     {
