@@ -145,8 +145,7 @@ namespace DXFConversion.UserControls.Classes
         {
             // Load replaces the whole list through the ref argument. Events are subscribed again
             // because the PropertyChanged event is not serialized.
-            var x = new LoadSaveData<List<IF_ToolBoxEntity>>();
-            x.Load(filename, ref _entities);
+            CommonToolsLibrary.Settings.LoadSaveObjects.Load(filename, ref _entities);
             foreach (var entity in _entities)
                 entity.EnableEvents();
             return (_entities != null);
