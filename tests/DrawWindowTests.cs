@@ -69,10 +69,12 @@ public class DrawWindowTests : IDisposable
     }
 
     [Fact]
-    public void FigureInformation_RefreshDrawsNothingWithoutLicence()
+    public void FigureInformation_NeitherDrawnNorListedWithoutLicence()
     {
         int drawn = 0;
         drawWindow.OnRefreshDrawing += bitmap => drawn++;
+        var list = new DrawWindowList { DrawWindow = drawWindow, Top = 410, Height = 80 };
+        form.Controls.Add(list);
         ShowForm();
         var figure = new Figure();
         figure.Entities.Add(new Line { Start = new DXFConversion.Entities.Point(0, 0), End = new DXFConversion.Entities.Point(100, 50) });
@@ -83,10 +85,11 @@ public class DrawWindowTests : IDisposable
 
         drawWindow.RefreshDrawing();
         drawWindow.Scale = 300;
+        list.RefreshList();
         DoEvents();
 
         Assert.Equal(0, drawn);
-        Assert.Null(Picture.Image);
+        Assert.DoesNotContain(list.Controls.OfType<DataGridView>().Single().Rows.Cast<DataGridViewRow>(), r => r.Tag != null);
     }
 
     [Fact]
