@@ -52,14 +52,6 @@ namespace DXFConversion.Entities.Extensions
         }
 
         /// <summary>
-        /// Direction from p1 to p2 in radians (DrawWindow's callers convert with RadToDeg).
-        /// </summary>
-        public static double AngleTo(this Point p1, Point p2)
-        {
-            return MyMath.GetAngle(p1.X, p1.Y, p2.X, p2.Y);
-        }
-
-        /// <summary>
         /// Distance from the point to the nearest point of the entity.
         /// </summary>
         public static double DistanceTo(this EntityBase entity, Point p)
