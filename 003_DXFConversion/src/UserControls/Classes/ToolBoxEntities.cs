@@ -145,8 +145,7 @@ namespace DXFConversion.UserControls.Classes
         {
             // Load replaces the whole list through the ref argument. Events are subscribed again
             // because the PropertyChanged event is not serialized.
-            var x = new LoadSaveData<List<IF_ToolBoxEntity>>();
-            x.Load(filename, ref _entities);
+            CommonToolsLibrary.Settings.LoadSaveObjects.Load(filename, ref _entities);
             foreach (var entity in _entities)
                 entity.EnableEvents();
             return (_entities != null);
@@ -601,21 +600,6 @@ namespace DXFConversion.UserControls.Classes
         }
     }
     #region Enabled
-    public interface IF_ToolBoxEntity
-    {
-        int ID { get; set; }
-        void ProcessAll();
-        void Translate(double dx, double dy);
-        void Rotate(double cx, double cy, double angle);
-        void Scale(double x, double y, double factor);
-        void EnableEvents();
-
-        void DisableEvents();
-    }
-    public interface IF_ToolBoxOption
-    {
-        bool Enabled { get; set; }
-    }
     [Serializable]
     public class ToolBox_BaseClass : INotifyPropertyChanged
     {
