@@ -55,14 +55,14 @@ namespace PD3Control.UserControls.WinForms
             if (AiNr < 1 || AiNr > baseControl.AnalogInput.Count) return;
             switch (baseControl.AnalogInput[AiNr].SignalType)
             {
-                case ET_AnalogType.ANALOG_TYPE_MINUS_10_TO_10_V:
-                case ET_AnalogType.ANALOG_TYPE_0_TO_10_V:
+                case ET_AnalogType.Voltage:
+                case ET_AnalogType.Voltage_p:
                     // Voltage ranges show three decimals, current ranges one; an unknown signal
                     // type falls through to the raw value with no unit.
                     lbl_AnalogValue.Text = baseControl.AnalogInput[AiNr].Value.ToString("0.000") + " V";
                     break;
-                case ET_AnalogType.ANALOG_TYPE_0_TO_20_mA:
-                case ET_AnalogType.ANALOG_TYPE_4_to_20_mA:
+                case ET_AnalogType.Current:
+                case ET_AnalogType.Current_0:
                     lbl_AnalogValue.Text = baseControl.AnalogInput[AiNr].Value.ToString("0.0") + " mA";
                     break;
                 default:

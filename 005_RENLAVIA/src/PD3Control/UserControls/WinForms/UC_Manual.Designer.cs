@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Drawing;
 using PD3Control;
-using CommonToolsLibrary.Tools;
 using ControllerComm;
 
 namespace PD3Control.UserControls.WinForms
@@ -545,8 +544,8 @@ namespace PD3Control.UserControls.WinForms
             // 
             this.Txt_Pos.Calculator = false;
             this.Txt_Pos.IsAzerty = false;
-            this.Txt_Pos.KeyboardActivation = Keyboard.TouchEditBox.ET_KeyboardActivation.BUTTON_CLICK;
-            this.Txt_Pos.KeyboardType = Keyboard.enumKeyboardType.DEFAULT;
+            this.Txt_Pos.KeyboardActivation = Keyboard.TouchEditBox.ET_KeyboardActivation.SingleClick;
+            this.Txt_Pos.KeyboardType = Keyboard.enumKeyboardType.Numeric;
             this.Txt_Pos.Location = new System.Drawing.Point(54, 382);
             this.Txt_Pos.MaximumValue = "0";
             this.Txt_Pos.MinimumValue = "0";
@@ -559,8 +558,8 @@ namespace PD3Control.UserControls.WinForms
             // 
             this.Txt_Acc.Calculator = false;
             this.Txt_Acc.IsAzerty = false;
-            this.Txt_Acc.KeyboardActivation = Keyboard.TouchEditBox.ET_KeyboardActivation.BUTTON_CLICK;
-            this.Txt_Acc.KeyboardType = Keyboard.enumKeyboardType.DEFAULT;
+            this.Txt_Acc.KeyboardActivation = Keyboard.TouchEditBox.ET_KeyboardActivation.SingleClick;
+            this.Txt_Acc.KeyboardType = Keyboard.enumKeyboardType.Numeric;
             this.Txt_Acc.Location = new System.Drawing.Point(42, 331);
             this.Txt_Acc.MaximumValue = "0";
             this.Txt_Acc.MinimumValue = "0";
@@ -573,8 +572,8 @@ namespace PD3Control.UserControls.WinForms
             // 
             this.Txt_Vel.Calculator = false;
             this.Txt_Vel.IsAzerty = false;
-            this.Txt_Vel.KeyboardActivation = Keyboard.TouchEditBox.ET_KeyboardActivation.BUTTON_CLICK;
-            this.Txt_Vel.KeyboardType = Keyboard.enumKeyboardType.DEFAULT;
+            this.Txt_Vel.KeyboardActivation = Keyboard.TouchEditBox.ET_KeyboardActivation.SingleClick;
+            this.Txt_Vel.KeyboardType = Keyboard.enumKeyboardType.Numeric;
             this.Txt_Vel.Location = new System.Drawing.Point(42, 308);
             this.Txt_Vel.MaximumValue = "0";
             this.Txt_Vel.MinimumValue = "0";
@@ -587,8 +586,8 @@ namespace PD3Control.UserControls.WinForms
             // 
             this.Txt_Dec.Calculator = false;
             this.Txt_Dec.IsAzerty = false;
-            this.Txt_Dec.KeyboardActivation = Keyboard.TouchEditBox.ET_KeyboardActivation.BUTTON_CLICK;
-            this.Txt_Dec.KeyboardType = Keyboard.enumKeyboardType.DEFAULT;
+            this.Txt_Dec.KeyboardActivation = Keyboard.TouchEditBox.ET_KeyboardActivation.SingleClick;
+            this.Txt_Dec.KeyboardType = Keyboard.enumKeyboardType.Numeric;
             this.Txt_Dec.Location = new System.Drawing.Point(42, 353);
             this.Txt_Dec.MaximumValue = "0";
             this.Txt_Dec.MinimumValue = "0";
