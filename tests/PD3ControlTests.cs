@@ -137,7 +137,7 @@ namespace Robotics.Tests
             UC_Manual manual = Show(new UC_Manual());
             manual.ConnectTo(pd3);
             manual.AxisNr = 1;
-            manual.OnError = (name, text) => { if (text != "") manualErrors.Add(name + ": " + text); };
+            manual.OnError = (name, text) => { if (text != "") lock (manualErrors) manualErrors.Add(name + ": " + text); };
             manual.Update();
             ITF_RENLAVIA_ST_COMM_Motor_Cmd cmd = probe.PCComm.Motor[1].Cmd;
             float manualVelocity = probe.PCConfig.Init[1].rManuVel;

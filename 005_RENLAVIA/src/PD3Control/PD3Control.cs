@@ -15,7 +15,8 @@ namespace PD3Control
 
     /// <summary>
     /// The machine object the controls connect to: it identifies the PLC, builds the matching PLC
-    /// data map and keeps it up to date while connected.
+    /// data map and keeps it up to date while connected. Events of the cyclic update (OnError,
+    /// MotorData.OnMotorError) are raised on its own thread, not on the UI thread.
     /// </summary>
     public class PD3Control
     {
@@ -27,7 +28,6 @@ namespace PD3Control
         private ITF_PD3 plc = null;
         private Thread cycleThread = null;
         private volatile bool cycleRunning = false;
-        private SynchronizationContext eventContext = null;
 
         public event delegateOnError OnError;
         public event delegateOnCommunicationReinitialisation OnCommunicationReinitialisation;
@@ -69,12 +69,11 @@ namespace PD3Control
         public void Connect()
         {
             Disconnect();
-            eventContext = SynchronizationContext.Current;
             try
             {
                 if (string.IsNullOrEmpty(IPAddress))
                 {
-                    RaiseError("No PLC IP address set");
+                    OnError?.Invoke("No PLC IP address set");
                     return;
                 }
 
@@ -85,7 +84,7 @@ namespace PD3Control
                 ident.Disconnect();
                 if (!read)
                 {
-                    RaiseError("Reading the PLC identification failed");
+                    OnError?.Invoke("Reading the PLC identification failed");
                     return;
                 }
 
@@ -98,7 +97,7 @@ namespace PD3Control
                     default:
                         if (id.stVersion.iMajor < 2)
                         {
-                            RaiseError(string.Format("PLC identification cannot be used (version {0}.{1}.{2})", id.stVersion.iMajor, id.stVersion.iMinor, id.stVersion.iPatch));
+                            OnError?.Invoke(string.Format("PLC identification cannot be used (version {0}.{1}.{2})", id.stVersion.iMajor, id.stVersion.iMinor, id.stVersion.iPatch));
                             return;
                         }
                         version = CommunicationVersion.ET_Version.LastVersion;
@@ -112,7 +111,7 @@ namespace PD3Control
                 if (!comm.Update() || !newPlc.IONames.ManualUpdate())
                 {
                     comm.Disconnect();
-                    RaiseError("Reading the PLC data failed");
+                    OnError?.Invoke("Reading the PLC data failed");
                     return;
                 }
 
@@ -128,7 +127,7 @@ namespace PD3Control
             }
             catch (Exception ex)
             {
-                RaiseError("Connecting to the PLC failed: " + ex.Message);
+                OnError?.Invoke("Connecting to the PLC failed: " + ex.Message);
             }
         }
 
@@ -149,7 +148,7 @@ namespace PD3Control
         {
             if (plc == null)
             {
-                RaiseError("Start refused: not connected to the PLC");
+                OnError?.Invoke("Start refused: not connected to the PLC");
                 return;
             }
             plc.PCComm.Cmd.xStartCycle = true;
@@ -170,7 +169,7 @@ namespace PD3Control
                 Thread.Sleep(10);
             if (comm.Connected()) return true;
             comm.Disconnect();
-            RaiseError(string.Format("PLC not reachable at {0}:{1}", IPAddress, Port));
+            OnError?.Invoke(string.Format("PLC not reachable at {0}:{1}", IPAddress, Port));
             return false;
         }
 
@@ -226,34 +225,17 @@ namespace PD3Control
                 try
                 {
                     bool ok = comm.Update();
-                    if (!ok && lastOk) RaiseError(comm.Connected() ? "PLC communication error" : "PLC connection lost");
+                    if (!ok && lastOk) OnError?.Invoke(comm.Connected() ? "PLC communication error" : "PLC connection lost");
                     lastOk = ok;
                     for (int i = 1; i <= motors.Count; i++)
                         motors[i].CheckError();
                 }
                 catch (Exception ex)
                 {
-                    RaiseError("PLC update failed: " + ex.Message);
+                    OnError?.Invoke("PLC update failed: " + ex.Message);
                 }
                 Thread.Sleep(CYCLETIME);
             }
-        }
-
-        /// <summary>
-        /// Events of the cyclic update are passed to the thread that connected, when it has a
-        /// synchronisation context (the UI thread).
-        /// </summary>
-        internal void Raise(Action action)
-        {
-            if (eventContext != null && Thread.CurrentThread == cycleThread)
-                eventContext.Post(s => action(), null);
-            else
-                action();
-        }
-
-        private void RaiseError(string text)
-        {
-            Raise(() => OnError?.Invoke(text));
         }
     }
 
@@ -485,7 +467,7 @@ namespace PD3Control
                 string name = string.IsNullOrEmpty(config.Name) ? "Axis " + nr : config.Name;
                 string text = owner.PLC.PCComm.Stat.sError;
                 if (string.IsNullOrEmpty(text)) text = string.Format("Error on axis {0} (state {1})", nr, DComState);
-                owner.Raise(() => OnMotorError?.Invoke(name, text));
+                OnMotorError?.Invoke(name, text);
             }
             lastError = error;
         }
