@@ -326,8 +326,8 @@ namespace CommonToolsLibrary
         }
 
         /// <summary>
-        /// Returns the text read from the response stream. It gives null if reading that text
-        /// failed, and "" if the request itself failed.
+        /// Returns the file's date and time that the server reports, which the response holds as
+        /// LastModified (its stream stays empty), and "" if the request itself failed.
         /// </summary>
         public string getFileCreatedDateTime(string fileName)
         {
@@ -374,7 +374,7 @@ namespace CommonToolsLibrary
                 ftpResponse.Close();
                 ftpRequest = null;
                 /* Return the Datestamp of the file/directory */
-                return fileInfo;
+                return ftpResponse.LastModified.ToString();
             }
             catch (Exception ex) { Console.WriteLine(ex.ToString()); }
             /* Return an empty string if an Exception Occurs */
@@ -382,8 +382,8 @@ namespace CommonToolsLibrary
         }
 
         /// <summary>
-        /// Same return rules as getFileCreatedDateTime. ReadToEnd consumes the stream on the first
-        /// pass, so the loop runs at most once, and an empty stream gives null.
+        /// Returns the size in bytes that the server reports, which the response holds as
+        /// ContentLength (its stream stays empty), and "" if the request itself failed.
         /// </summary>
         public string getFileSize(string fileName)
         {
@@ -436,7 +436,7 @@ namespace CommonToolsLibrary
                 ftpResponse.Close();
                 ftpRequest = null;
                 /* Return the Size of the File */
-                return fileInfo;
+                return ftpResponse.ContentLength.ToString();
             }
             catch (Exception ex) { Console.WriteLine(ex.ToString()); }
             /* Return an empty string if an Exception Occurs */
