@@ -99,7 +99,7 @@ namespace Tests
                 Assert.NotEqual(settings.Password, new ObjectSettings2("k", "v").GetEncryptedValue("other"));
 
                 string diffs = os.Compare_Objects("M", before, settings);
-                Assert.Contains("M - Length changed from '12.5' to '7'", diffs);
+                Assert.Contains($"M - Length changed from '{12.5}' to '7'", diffs);
                 Assert.DoesNotContain("Name", diffs);
 
                 os.TagsToControlsText(form);

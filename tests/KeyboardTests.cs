@@ -168,17 +168,20 @@ namespace Tests
             File.WriteAllText(Path.Combine(dir, "b.dxf"), "b");
             try
             {
-                string[] listed = null;
+                string[] listed = null, roots = null;
                 using (var open = new OpenFileDlg { InitialDirectory = dir, Filter = "Text|*.txt|Drawing|*.dxf", FilterIndex = 2 })
                 {
                     Ui.Modal<OpenFileDlg>(() => Assert.Equal(DialogResult.OK, open.ShowDialog()), f =>
                     {
                         var list = Ui.Find<ListView>(f, "listView1");
                         listed = list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+                        roots = Ui.Find<TreeView>(f, "treeView1").Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
                         list.Items.Cast<ListViewItem>().Single(i => i.Text == "b.dxf").Selected = true;
                         Ui.Click(f, "btn_Open");
                     });
                     Assert.Equal(new[] { "sub", "b.dxf" }, listed);
+                    // without the Windows shell the tree shows folder names, a root its path
+                    Assert.Contains(Path.GetPathRoot(dir), roots);
                     // the dialog joins folder and name the Windows way
                     Assert.Equal(dir + "\\b.dxf", open.FileName);
                 }
