@@ -11,12 +11,11 @@ using DXFConversion.UserControls.Classes;
 using Microsoft.VisualBasic.PowerPacks;
 using Xunit;
 
-// Run alone: windows of tests on other threads disturb each other's message loops under Mono.
-[CollectionDefinition("DrawWindow", DisableParallelization = true)]
-public class DrawWindowCollection { }
+// Tests run one at a time: windows of tests on other threads disturb each other's message loops
+// under Mono.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // J19-J20: DrawWindow and its tools, hosted in a Form as the program hosts them (run under Xvfb).
-[Collection("DrawWindow")]
 public class DrawWindowTests : IDisposable
 {
     private readonly Form form = new Form { Width = 700, Height = 500 };
