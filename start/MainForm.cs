@@ -315,7 +315,8 @@ namespace Robotics.Start
             }
             if (exportFile == "" && gCodeFile == "")
             {
-                Lbl_Status.Text = "Nothing to start: open a drawing or G-code first";
+                Lbl_Status.Text = fileName == "" ? "Nothing to start: open a drawing or G-code first"
+                                                 : "Nothing to start: " + Path.GetFileName(fileName) + " is not loaded";
                 return;
             }
             Lbl_Status.Text = "Cycle started: " + Path.GetFileName(gCodeFile == "" ? exportFile : gCodeFile);
