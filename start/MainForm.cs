@@ -170,13 +170,26 @@ namespace Robotics.Start
             pd3.Disconnect();
         }
 
+        /// <summary>
+        /// The cyclic update of PD3Control raises its errors on its own thread.
+        /// </summary>
         private void Pd3_OnError(string ErrorText)
         {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action<string>(Pd3_OnError), ErrorText);
+                return;
+            }
             Lbl_Status.Text = ErrorText;
         }
 
         private void Manual_OnError(string Name, string errorTxt)
         {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action<string, string>(Manual_OnError), Name, errorTxt);
+                return;
+            }
             // the axis controls clear their error with an empty text
             Lbl_Status.Text = errorTxt == "" ? "" : Name + ": " + errorTxt;
         }
