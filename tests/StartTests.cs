@@ -11,14 +11,9 @@ using Xunit;
 
 namespace Robotics.Tests
 {
-    // Run alone: windows of tests on other threads disturb each other's message loops under Mono.
-    [CollectionDefinition("Start", DisableParallelization = true)]
-    public class StartCollection { }
-
     /// <summary>
     /// Issue 7: the main window, made as Main makes it, against the PLC stand-in.
     /// </summary>
-    [Collection("Start")]
     public class StartTests
     {
         private static IEnumerable<T> All<T>(Control parent) where T : Control
