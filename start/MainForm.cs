@@ -23,6 +23,8 @@ namespace Robotics.Start
         private DXFdata dxfData = null;
         private string fileName = "";
         private string gCodeFile = "";
+        // the status line before the first axis error, and the axis error it shows
+        private string statusBeforeAxisError = "", axisStatus = null;
         /// <summary>
         /// The Update of every shown machine control, called by the UI timer.
         /// </summary>
@@ -190,8 +192,16 @@ namespace Robotics.Start
                 BeginInvoke(new Action<string, string>(Manual_OnError), Name, errorTxt);
                 return;
             }
-            // the axis controls clear their error with an empty text
-            Lbl_Status.Text = errorTxt == "" ? "" : Name + ": " + errorTxt;
+            // the axis controls clear their error with an empty text: the line then shows again
+            // what it showed before, unless another message has replaced the axis error
+            if (errorTxt != "")
+            {
+                if (Lbl_Status.Text != axisStatus)
+                    statusBeforeAxisError = Lbl_Status.Text;
+                axisStatus = Lbl_Status.Text = Name + ": " + errorTxt;
+            }
+            else if (Lbl_Status.Text == axisStatus)
+                Lbl_Status.Text = statusBeforeAxisError;
         }
 
         /// <summary>

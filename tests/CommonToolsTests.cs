@@ -293,6 +293,8 @@ namespace Tests
             Assert.Equal(-1.0, MyMath.Trunc(-1.6, 1));
             Assert.Equal(1.0, MyMath.Floor(1.0, 1));
             Assert.Equal(-2.0, MyMath.Floor(-1.2, 1));
+            Assert.Equal(0.7, MyMath.Trunc(0.7, 0.1), 9);
+            Assert.Equal(0.3, MyMath.Floor(0.3, 0.1), 9);
             Assert.Equal(7.3, MyMath.Round(7.3, 0));
 
             uint bits = 0;

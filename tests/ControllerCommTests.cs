@@ -118,25 +118,39 @@ namespace Robotics.Tests
         public void J13_NamedVariablesAreWrittenToTheLog()
         {
             string names = Path.GetTempFileName(), log = Path.GetTempFileName();
-            var fields = new string[30];
-            for (int i = 0; i < fields.Length; i++) fields[i] = "";
-            fields[1] = "SpindleSpeed";
-            fields[2] = "INT";
-            fields[26] = "%MW12";
-            File.WriteAllLines(names, new[] { "Name;Type;header line without a register", string.Join(";", fields) });
+            string Line(string name, string type, string address)
+            {
+                var fields = new string[30];
+                for (int i = 0; i < fields.Length; i++) fields[i] = "";
+                fields[1] = name;
+                fields[2] = type;
+                fields[26] = address;
+                return string.Join(";", fields);
+            }
+            File.WriteAllLines(names, new[] { "Name;Type;header line without a register", Line("SpindleSpeed", "INT", "%MW12"),
+                                              Line("Offset", "INT", "%MW20"), Line("Pos", "DINT", "%MW22"), Line("Total", "UDINT", "%MW24") });
             using (PlcServer server = UnitBank())
             {
                 var link = NewLink(server);
                 link.SetVariableNames(names);
                 Assert.True(link.StartLogging(log, true, true, true));
                 link.SetValue_Int16(Unit, 12, 0, 1500);
+                link.SetValue_Int16(Unit, 20, 0, -300);
+                link.SetValue_Int32(Unit, 22, 0, -7);
                 Assert.True(link.Update());
+                link.EnableOptimisedCommunication = true;
+                link.SetValue_UInt32(Unit, 24, 0, 3000000000);
+                Assert.True(link.Update());
+                Assert.Equal(3000000000 / 65536, server.Get(Unit, 25));
                 link.StopLogging();
                 link.Disconnect();
             }
             string text = File.ReadAllText(log);
             Assert.Contains("Write SpindleSpeed = 1500", text);
             Assert.Contains("Send SpindleSpeed = 1500", text);
+            Assert.Contains("Send Offset = -300", text);
+            Assert.Contains("Send Pos = -7", text);
+            Assert.Contains("Send Total = 3000000000", text);
             Assert.Contains("Read UnitID=1, Address=0, Size=40", text);
             File.Delete(names);
             File.Delete(log);

@@ -30,6 +30,17 @@ namespace Robotics.Tests
             return io.Controls.Find(name, true)[0].BackColor;
         }
 
+        private static bool WaitFor(Func<bool> done)
+        {
+            int deadline = Environment.TickCount + 10000;
+            while (!done() && Environment.TickCount < deadline)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            return done();
+        }
+
         [Fact]
         public void MainWindowLaysOutTheStandInMachineAndShowsItsValues()
         {
@@ -40,14 +51,7 @@ namespace Robotics.Tests
                 {
                     form.Show();
                     // the layout comes with the PLC's answer, the values with the UI timer
-                    Func<bool> shown = () => All<UC_AI>(form).Any(ai => ai.Controls.Find("lbl_AnalogValue", true)[0].Text == "5.000 V");
-                    int deadline = Environment.TickCount + 10000;
-                    while (!shown() && Environment.TickCount < deadline)
-                    {
-                        Application.DoEvents();
-                        Thread.Sleep(20);
-                    }
-                    Assert.True(shown());
+                    Assert.True(WaitFor(() => All<UC_AI>(form).Any(ai => ai.Controls.Find("lbl_AnalogValue", true)[0].Text == "5.000 V")));
 
                     // 2 + 2 digital bytes: image DI[1] = 0x05, DI[2] = 0x80, DO[1] = 0x01
                     UC_IO[] ios = All<UC_IO>(form).ToArray();
@@ -65,6 +69,18 @@ namespace Robotics.Tests
                     Assert.Equal(new[] { "X axis", "Y axis" }, All<UC_Manual>(form).Select(m => m.AxisName));
                     Assert.Equal("50.00", All<UC_Manual>(form).First().Controls.Find("Txt_Vel", true)[0].Text);
                     Assert.Single(All<Viewer_GCode>(form));
+
+                    // an axis error shows on the status line; an axis button clears it, and the
+                    // line shows again what it showed before
+                    string connected = "Connected to 127.0.0.1:" + server.Port;
+                    Label status = All<Label>(form).Single(l => l.Text == connected);
+                    var enable = (Button)All<UC_Manual>(form).First().Controls.Find("Cmd_Enable", true)[0];
+                    enable.PerformClick();
+                    Assert.Equal(connected, status.Text);
+                    server.Set(255, 359, 64);   // Motor[1].Stat.stMotorState.xError: word 359, bit 6
+                    Assert.True(WaitFor(() => status.Text.StartsWith("X axis: ")));
+                    enable.PerformClick();
+                    Assert.Equal(connected, status.Text);
                 }
                 finally
                 {

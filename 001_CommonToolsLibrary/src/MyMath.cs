@@ -387,7 +387,8 @@ namespace CommonToolsLibrary
 
             // Math.Truncate drops the fraction (Convert.ToInt32 alone would round), and
             // Convert.ToInt32 throws OverflowException when value/accuracy falls outside the int range.
-            int c = Convert.ToInt32(Math.Truncate(value / accuracy));
+            // The quotient is rounded to 9 decimals first, so 0.7 / 0.1 = 6.9999999999999991 counts as 7.
+            int c = Convert.ToInt32(Math.Truncate(Math.Round(value / accuracy, 9)));
             return (c * accuracy);
         }
 
@@ -407,7 +408,8 @@ namespace CommonToolsLibrary
                 return value;
 
             // For value 1.4 and accuracy 1 this gives 1, for value 1.0 it gives 1.
-            int c = Convert.ToInt32(Math.Floor(value / accuracy));
+            // As in Trunc, 0.3 / 0.1 = 2.9999999999999996 counts as 3.
+            int c = Convert.ToInt32(Math.Floor(Math.Round(value / accuracy, 9)));
             return (c * accuracy);
         }
 

@@ -769,7 +769,7 @@ namespace ControllerComm
                                     {
                                         case VariableNameType.tINT:
                                             {
-                                                LogWriter.WriteLine("Send " + GetLogName(Conversions.ToInteger(writeItem.Address * 16L)) + " = " + Conversions.ToShort(writeItem.Values[1]));
+                                                LogWriter.WriteLine("Send " + GetLogName(Conversions.ToInteger(writeItem.Address * 16L)) + " = " + LONG_TO_INT(writeItem.Values[1]));
                                                 break;
                                             }
 
@@ -784,14 +784,14 @@ namespace ControllerComm
                                                 // A double-word value is queued low register first.
                                                 // Values[1]=0x0001 and Values[2]=0x0002 log as
                                                 // 0x00020001 = 131073.
-                                                var LongValue = Conversions.ToInteger(writeItem.Values[2] * 65536L + writeItem.Values[1]);
+                                                var LongValue = unchecked((int)(writeItem.Values[2] * 65536L + writeItem.Values[1]));
                                                 LogWriter.WriteLine("Send " + GetLogName(Conversions.ToInteger(writeItem.Address * 16L)) + " = " + LongValue);
                                                 break;
                                             }
 
                                         case VariableNameType.tUDINT:
                                             {
-                                                var LongValue = (int)Conversions.ToUInteger(writeItem.Values[2] * 65536L + writeItem.Values[1]);
+                                                var LongValue = writeItem.Values[2] * 65536L + writeItem.Values[1];
                                                 LogWriter.WriteLine("Send " + GetLogName(Conversions.ToInteger(writeItem.Address * 16L)) + " = " + LongValue);
                                                 break;
                                             }
@@ -977,7 +977,7 @@ namespace ControllerComm
                                         {
                                             case VariableNameType.tINT:
                                                 {
-                                                    LogWriter.WriteLine("Send " + GetLogName(Conversions.ToInteger(bufferItem.Address * 16L)) + " = " + Conversions.ToShort(bufferItem.values[1]));
+                                                    LogWriter.WriteLine("Send " + GetLogName(Conversions.ToInteger(bufferItem.Address * 16L)) + " = " + LONG_TO_INT(bufferItem.values[1]));
                                                     break;
                                                 }
 
@@ -989,14 +989,14 @@ namespace ControllerComm
 
                                             case VariableNameType.tDINT:
                                                 {
-                                                    var LongValue = Conversions.ToInteger(bufferItem.values[2] * 65536L + bufferItem.values[1]);
+                                                    var LongValue = unchecked((int)(bufferItem.values[2] * 65536L + bufferItem.values[1]));
                                                     LogWriter.WriteLine("Send " + GetLogName(Conversions.ToInteger(bufferItem.Address * 16L)) + " = " + LongValue);
                                                     break;
                                                 }
 
                                             case VariableNameType.tUDINT:
                                                 {
-                                                    var LongValue = (int)Conversions.ToUInteger(bufferItem.values[2] * 65536L + bufferItem.values[1]);
+                                                    var LongValue = bufferItem.values[2] * 65536L + bufferItem.values[1];
                                                     LogWriter.WriteLine("Send " + GetLogName(Conversions.ToInteger(bufferItem.Address * 16L)) + " = " + LongValue);
                                                     break;
                                                 }

@@ -209,7 +209,7 @@ namespace PlcStandIn
                                 int address = body[p + 1] * 256 + body[p + 2];
                                 int count = body[p + 3] * 256 + body[p + 4];
                                 if (p + 6 + count * 2 > body.Length) return Exception(unit, function, 3);
-                                if (!InBank(bUnit, address, count)) return Exception((byte)bUnit, function, 2);
+                                if (!InBank(bUnit, address, count)) return Exception(unit, function, 2);
                                 parsed.Add(new[] { bUnit, address, count, p + 6 });
                                 p += 6 + count * 2;
                             }
