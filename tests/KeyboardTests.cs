@@ -72,14 +72,17 @@ namespace Tests
             keyboard.KeyBoardClosed += (s, e) => closed++;
             bool acceptEnabledAt200 = true;
             int closedAt200 = -1;
+            string title = null;
             Ui.Modal<Frm_Numeric>(() => keyboard.ShowDialog(enumKeyboardType.Numeric), f =>
             {
+                title = f.Text;
                 Ui.Click(f, "Cmd_Button_2", "Cmd_Button_0", "Cmd_Button_0");
                 acceptEnabledAt200 = Ui.Find<Button>(f, "Cmd_Button_Accept").Enabled;
                 Ui.Click(f, "Cmd_Button_Accept");
                 closedAt200 = closed;
                 Ui.Click(f, "Cmd_Button_Backspace", "Cmd_Button_Accept");
             });
+            Assert.Equal("Min:0    Max:100", title);
             Assert.False(acceptEnabledAt200);
             Assert.Equal(0, closedAt200);
             Assert.Equal(1, closed);
@@ -95,6 +98,12 @@ namespace Tests
                 Ui.Click(f, "Cmd_Button_A", "Cmd_Button_Shift", "Cmd_Button_B", "Cmd_Button_Space",
                     "Cmd_Button_Shift", "Cmd_Button_Q", "Cmd_Button_Accept"));
             Assert.Equal("aB q", keyboard.Text);
+
+            // a box set to QWERTY hands that on to the keypad it opens
+            string[] firstKeys = null;
+            using (var box = new TouchEditBox { KeyboardType = enumKeyboardType.AlphaNumeric, IsAzerty = false })
+                Ui.Modal<Frm_Alpha>(box.OpenKeyboard, f => firstKeys = new[] { Ui.Find<Button>(f, "Cmd_Button_A").Text, Ui.Find<Button>(f, "Cmd_Button_Z").Text });
+            Assert.Equal(new[] { "q", "w" }, firstKeys);
         }
 
         [Fact]
@@ -105,6 +114,16 @@ namespace Tests
                 Ui.Click(f, "Cmd_Button_1", "Cmd_Button_2", "Cmd_Button_Special", "Cmd_Button_7",
                     "Cmd_Button_5", "Cmd_Button_Accept"));
             Assert.Equal("12:59", keyboard.Text);
+
+            // after Backspace the next key goes at the end again
+            string typed = null;
+            Ui.Modal<Frm_Special>(() => keyboard.ShowDialog(enumKeyboardType.Time), f =>
+            {
+                Ui.Click(f, "Cmd_Button_0", "Cmd_Button_7", "Cmd_Button_Special", "Cmd_Button_4", "Cmd_Button_5",
+                    "Cmd_Button_Special", "Cmd_Button_3", "Cmd_Button_Backspace", "Cmd_Button_0");
+                typed = Ui.Find<TextBox>(f, "Txt_Value").Text;
+            });
+            Assert.Equal("07:45:0", typed);
 
             // Cancel reports an empty text
             Ui.Modal<Frm_Special>(() => keyboard.ShowDialog(enumKeyboardType.IpAddress), f =>
@@ -166,20 +185,27 @@ namespace Tests
             Directory.CreateDirectory(Path.Combine(dir, "sub"));
             File.WriteAllText(Path.Combine(dir, "a.txt"), "a");
             File.WriteAllText(Path.Combine(dir, "b.dxf"), "b");
+            var modified = new DateTime(2020, 2, 2, 10, 0, 0);
+            File.SetLastWriteTime(Path.Combine(dir, "b.dxf"), modified);
+            File.SetLastAccessTime(Path.Combine(dir, "b.dxf"), new DateTime(2024, 12, 1, 10, 0, 0));
+            Directory.SetLastWriteTime(Path.Combine(dir, "sub"), modified);
             try
             {
-                string[] listed = null, roots = null;
+                string[] listed = null, roots = null, dates = null;
                 using (var open = new OpenFileDlg { InitialDirectory = dir, Filter = "Text|*.txt|Drawing|*.dxf", FilterIndex = 2 })
                 {
                     Ui.Modal<OpenFileDlg>(() => Assert.Equal(DialogResult.OK, open.ShowDialog()), f =>
                     {
                         var list = Ui.Find<ListView>(f, "listView1");
                         listed = list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+                        dates = list.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray();
                         roots = Ui.Find<TreeView>(f, "treeView1").Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
                         list.Items.Cast<ListViewItem>().Single(i => i.Text == "b.dxf").Selected = true;
                         Ui.Click(f, "btn_Open");
                     });
                     Assert.Equal(new[] { "sub", "b.dxf" }, listed);
+                    string shown = modified.ToShortDateString() + " " + modified.ToShortTimeString();
+                    Assert.Equal(new[] { shown, shown }, dates);
                     // without the Windows shell the tree shows folder names, a root its path
                     Assert.Contains(Path.GetPathRoot(dir), roots);
                     // the dialog joins folder and name the Windows way

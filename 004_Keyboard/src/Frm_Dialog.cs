@@ -385,8 +385,8 @@ namespace Keyboard
             {
                 item = new ListViewItem(dir.Name, 0);
                 subItems = new ListViewItem.ListViewSubItem[]
-                    { new ListViewItem.ListViewSubItem(item, dir.LastAccessTime.ToShortDateString()
-                        + " " + dir.LastAccessTime.ToShortTimeString())};
+                    { new ListViewItem.ListViewSubItem(item, dir.LastWriteTime.ToShortDateString()
+                        + " " + dir.LastWriteTime.ToShortTimeString())};
                 item.Tag = dir;
                 item.SubItems.AddRange(subItems);
                 var hSuccess = NativeMethods.SHGetFileInfo(dir.FullName, 0, ref shfi,
@@ -404,8 +404,8 @@ namespace Keyboard
                 FileInfo fi = new FileInfo(file);
                 item = new ListViewItem(fi.Name, 1);
                 subItems = new ListViewItem.ListViewSubItem[]
-                    { new ListViewItem.ListViewSubItem(item, fi.LastAccessTime.ToShortDateString()
-                        + " " + fi.LastAccessTime.ToShortTimeString())};
+                    { new ListViewItem.ListViewSubItem(item, fi.LastWriteTime.ToShortDateString()
+                        + " " + fi.LastWriteTime.ToShortTimeString())};
                 item.SubItems.AddRange(subItems);
                 var hSuccess = NativeMethods.SHGetFileInfo(fi.FullName, 0, ref shfi,
                         (uint)Marshal.SizeOf(shfi),

@@ -188,10 +188,13 @@ namespace Keyboard
 
             SetTextValue(Txt_Value.Text);
 
+            if (_maximumValue - _minimumValue > 0.00001)
+            {
+                this.Text = "Min:" + _minimumValue.ToString() + "    Max:" + _maximumValue.ToString();
+            }
+
             if (modal)
             {
-                // ShowDialog blocks until the form closes, so in modal mode the Min/Max title
-                // below is applied only after the dialog has gone.
                 base.ShowDialog();
             }
             else
@@ -199,11 +202,6 @@ namespace Keyboard
                 base.Show();
                 // In modeless mode the timer keeps raising the form above other windows.
                 timer_Update.Enabled = true;
-            }
-
-            if (_maximumValue - _minimumValue > 0.00001)
-            {
-                this.Text = "Min:" + _minimumValue.ToString() + "    Max:" + _maximumValue.ToString();
             }
         }
 

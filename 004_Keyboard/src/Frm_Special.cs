@@ -144,6 +144,7 @@ namespace Keyboard
       char[] str = Txt_Value.Text.ToCharArray();
       Array.Resize(ref str, str.Length - 1);
       Txt_Value.Text = new String(str);
+      Txt_Value.SelectionStart = Txt_Value.TextLength;
     }
 
     private void Cmd_Button_Clear_Click(object sender, EventArgs e)

@@ -130,6 +130,7 @@ namespace Keyboard
                     _keyboardAlpha.Title = Title;
                     _keyboardAlpha.Value = Text;
                     _keyboardAlpha.IsPassword = PasswordChar != 0;
+                    _keyboardAlpha.mvarKeyboardType = IsAzerty ? 0 : 1;
                     if (modal)
                         _keyboardAlpha.ShowDialog();
                     else

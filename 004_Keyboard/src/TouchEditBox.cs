@@ -267,6 +267,7 @@ namespace Keyboard
             keyboard.MinimumValue = MinimumValue;
             keyboard.MaximumValue = MaximumValue;
             keyboard.Calculator = Calculator;
+            keyboard.IsAzerty = IsAzerty;
 
 
             OpenKeyboardEventArgs args = new OpenKeyboardEventArgs();
