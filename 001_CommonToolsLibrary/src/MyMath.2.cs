@@ -353,7 +353,7 @@ namespace CommonToolsLibrary
                     minvelocity = limitvelocity;
                 }
 
-                if (dt > time + 0.000001)
+                if (plus && dt > time + 0.000001)
                 {
                     return false;
                 }
@@ -400,6 +400,11 @@ namespace CommonToolsLibrary
                                 {
                                     v1 = v1v2[afind];
                                     v2 = startvelocity;
+                                    if (i == 1)
+                                    {
+                                        v1v2.RemoveAt(afind);
+                                        continue;
+                                    }
                                 }
 
                                 // Only profiles that go from v1 up to v2 are kept; for the
@@ -578,11 +583,11 @@ namespace CommonToolsLibrary
                         }
 
                         // With f, n and r all zero there is a triple root, which overwrites the
-                        // result. Math.Pow gives NaN here when d/a is negative.
+                        // result. The cube root keeps the sign of d/a.
                         if (Math.Abs(f) < 1E-20 && Math.Abs(n) < 1E-20 && Math.Abs(r) < 1E-20)
                         {
                             values = new double[1];
-                            values[0] = Math.Pow(d / a, (1 / 3d)) * -1;
+                            values[0] = Math.Sign(d / a) * Math.Pow(Math.Abs(d / a), (1 / 3d)) * -1;
                         }
                     }
                     else
