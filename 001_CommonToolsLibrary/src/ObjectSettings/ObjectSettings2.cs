@@ -84,16 +84,17 @@ namespace CommonToolsLibrary.ObjectSettings
                 else if (sType.IndexOf("Forms.ListBox") > 0)
                 {
                     ListBox lb = (ListBox)control;
-                    // A missing or non-list value leaves obj_list null, and the foreach then
-                    // throws.
+                    // A missing or non-list value leaves obj_list null, and the list box is then
+                    // left empty.
                     IList obj_list = ReadVariable(settings, tag) as IList;
                     lb.Items.Clear();
+                    if (obj_list != null)
                     foreach (Object item in obj_list)
                     {
                         lb.Items.Add(item);
                     }
                 }
-                else if (sType.IndexOf("Label") > 0)
+                else if (control is Label)
                 {
                     Label lbl = (Label)control;
                     Object obj = ReadVariable(settings, tag);
@@ -206,7 +207,7 @@ namespace CommonToolsLibrary.ObjectSettings
                         list.Add(item.ToString());
                     WriteVariable(settings, tag, list);
                 }
-                else if (sType.IndexOf("Label") > 0)
+                else if (control is Label)
                 {
                     Label lbl = (Label)control;
                     String lab = lbl.Text;
@@ -285,7 +286,7 @@ namespace CommonToolsLibrary.ObjectSettings
                 lb.Items.Clear();
                 lb.Items.Add(text);
             }
-            else if (sType.IndexOf("Label") > 0)
+            else if (control is Label)
             {
                 Label lbl = (Label)control;
                 lbl.Text = text;
@@ -327,8 +328,8 @@ namespace CommonToolsLibrary.ObjectSettings
             // also reaches the property-wise comparison.
             if (type1.Name.StartsWith("List"))
             {
-                IEnumerable<object> list1 = obj1 as IEnumerable<object>;
-                IEnumerable<object> list2 = obj2 as IEnumerable<object>;
+                IEnumerable<object> list1 = (obj1 as IEnumerable)?.Cast<object>();
+                IEnumerable<object> list2 = (obj2 as IEnumerable)?.Cast<object>();
                 diffs += Compare_ObjectsList(name, list1, list2);
             }
             if (type1.IsArray)
@@ -506,7 +507,7 @@ namespace CommonToolsLibrary.ObjectSettings
                 }
                 else
                 {
-                    value = GetArrayValue(array, data.indices);
+                    value = data.indices == null ? objValue : GetArrayValue(array, data.indices);
                     if (!String.IsNullOrEmpty(data.child))
                         HandleVariable(write, value, data.child, ref value);
                 }
@@ -606,7 +607,7 @@ namespace CommonToolsLibrary.ObjectSettings
                         }
                         else
                         {
-                            list[data.indices[0]] = value;
+                            list[data.indices[0]] = ConvertObject(value, list.GetType().GetGenericArguments().FirstOrDefault() ?? typeof(object));
                             property.SetValue(settings, list);
                         }
                     }
@@ -727,7 +728,7 @@ namespace CommonToolsLibrary.ObjectSettings
             {
                 if (indices.Length>0)
                 {
-                    Type arrayType = array.GetValue(0).GetType();
+                    Type arrayType = array.GetValue(new int[array.Rank]).GetType();
                     Object new_value = ConvertObject(value, arrayType);
                     switch (indices.Length)
                     {
