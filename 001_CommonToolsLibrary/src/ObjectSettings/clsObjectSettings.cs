@@ -350,7 +350,7 @@ namespace CommonToolsLibrary.ObjectSettings
                             return false;
                     }
                 }
-                else if (controlObject.IndexOf("Label") > 0)
+                else if (control is System.Windows.Forms.Label)
                 {
                     System.Windows.Forms.Label lblBox = (System.Windows.Forms.Label)(object)control;
                     clsObjectProperties prop = new clsObjectProperties();
@@ -539,7 +539,7 @@ namespace CommonToolsLibrary.ObjectSettings
                         lstbox.Items.Add(item);
                     }
                 }
-                else if (controlObject.IndexOf("Label") > 0)
+                else if (control is Label)
                 {
                     Label label = (Label)(object)control;
                     var settings = lstSettings.Where(x => x.Name.Equals(label.Name) && x.Parent.Equals(parent));
@@ -651,8 +651,8 @@ namespace CommonToolsLibrary.ObjectSettings
                         if (!lOk)
                         {
                             StringReader stringReader = new StringReader(Value.Value);
-                            XmlSerializer xmlFormat = new XmlSerializer(typeof(List<string>));
-                            var foos = (List<string>)xmlFormat.Deserialize(stringReader);
+                            XmlSerializer xmlFormat = new XmlSerializer(prop.PropertyType);
+                            var foos = xmlFormat.Deserialize(stringReader);
                             prop.SetValue(settings, foos);
                         }
                     }
@@ -754,10 +754,12 @@ namespace CommonToolsLibrary.ObjectSettings
                     if (!lOk)
                     {
                         StringReader stringReader = new StringReader((string)Value);
-                        XmlSerializer xmlFormat = new XmlSerializer(typeof(List<string>));
-                        var foos = (List<string>)xmlFormat.Deserialize(stringReader);
+                        XmlSerializer xmlFormat = new XmlSerializer(Prop.PropertyType);
+                        var foos = xmlFormat.Deserialize(stringReader);
                         Obj = foos;
                     }
+                    else
+                        Obj = lList;
                 }
                 else if (Prop.PropertyType.IsEnum)
                 {
