@@ -426,11 +426,11 @@ namespace CommonToolsLibrary
             /// <returns></returns>
             public static string FindDirectoryName(string path, string dirname, bool forward)
             {
-                // A hit at the start level returns the start path itself, while deeper hits return
-                // the found subdirectory path, so the two cases return different kinds of path.
+                // A hit at the start level returns the found subdirectory path, as deeper hits
+                // do, so both cases return the same kind of path.
                 string newPath = Path.Combine(path, dirname);
                 if (Directory.Exists(newPath))
-                    return path;
+                    return newPath;
 
                 if (forward)        // follow downwards
                 {
