@@ -185,11 +185,16 @@ namespace CommonToolsLibrary.Winforms.UserControls
                 graph.TranslateTransform(-xPos, yPos);   // set position back 
                 // Objects are layered in list order; later ones cover earlier ones.
                 Gr.DrawImage(tempMap, new Point(0, 0));
+                graph.Dispose();
+                tempMap.Dispose();
             }
+            Gr.Dispose();
 
-            // A new bitmap is created on every refresh and the previous image is replaced without
-            // disposal.
+            // A new bitmap is created on every refresh and the previous image is disposed once
+            // replaced.
+            Image oldImage = pictBox.Image;
             pictBox.Image = bitmap;
+            if (oldImage != null) oldImage.Dispose();
         }
 
         private void pictBox_Resize(object sender, EventArgs e)
