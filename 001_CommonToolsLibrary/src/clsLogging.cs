@@ -95,10 +95,8 @@ namespace CommonToolsLibrary
 
                 // A value without ':' is taken as relative to ApplicationPath, so "logs\robot"
                 // becomes ApplicationPath + "\logs\robot\".
-                if (value.IndexOf(":") < 0)
-                    strRobotPath = ApplicationPath + "\\" + value;
-                else
-                    strRobotPath = value;
+                if (strRobotPath.IndexOf(":") < 0)
+                    strRobotPath = ApplicationPath + "\\" + strRobotPath;
 
                 // The trailing backslash lets getFileName append the file name directly.
                 if (!strRobotPath.EndsWith("\\")) strRobotPath += "\\";
@@ -126,7 +124,7 @@ namespace CommonToolsLibrary
                 catch (Exception ex)
                 {
                     // Any failure to create the folder falls back to the application folder.
-                    strRobotPath = ApplicationPath;  // use default because a error has occured
+                    strRobotPath = ApplicationPath + "\\";  // use default because a error has occured
                 }
                 _path = strRobotPath;
             }
