@@ -431,7 +431,7 @@ namespace ControllerComm
 					double num10 = Environment.TickCount + mvarTimeOut;
 					// The loop stops when enough bytes have arrived, when the timeout passes, when
 					// the connection drops, or as soon as an exception reply is recognised.
-					num2 = 3 + num * 2;
+					num2 = 9;
 					value = "";
 					do
 					{
@@ -569,7 +569,7 @@ namespace ControllerComm
 					LastSendTime = num5;
 					double num7 = Environment.TickCount;
 					double num8 = num7 + mvarTimeOut;
-					num3 = 3 + Number * 2;
+					num3 = 3 + Number * mvarNrOfBytes;
 					value = "";
 					int length = str.Length;
 					int length2 = str2.Length;
