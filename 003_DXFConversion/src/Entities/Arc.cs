@@ -235,10 +235,11 @@ namespace DXFConversion.Entities
             var properties = typeof(T).GetProperties();
             foreach (var prop in properties)
             {
-                var cloneableInterface = prop.GetType().GetMethod("Clone", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public);
+                var value = prop.CanRead && prop.CanWrite && prop.GetIndexParameters().Length == 0 ? prop.GetValue(_t) : null;
+                var cloneableInterface = value == null ? null : Array.Find(value.GetType().GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public), m => m.Name == "Clone" && !m.IsGenericMethodDefinition && m.GetParameters().Length == 0);
                 if (cloneableInterface != null)
                 {
-                    prop.SetValue(_t, (T)cloneableInterface.Invoke(prop, new object[] { }));
+                    prop.SetValue(_t, cloneableInterface.Invoke(value, new object[] { }));
                 }
             }
             return _t;
