@@ -111,7 +111,7 @@ namespace DXFConversion.Entities.Extensions
                         if (dist1 < minDist && dist2 < minDist)
                         {
                             cutPoint = p;
-                            minDist = Math.Min(dist1, dist2);
+                            minDist = Math.Max(dist1, dist2);
                         }
                     }
                     if (cutPoint != null)
@@ -743,9 +743,9 @@ namespace DXFConversion.Entities.Extensions
             List<Figure> lines = new List<Figure>();
             List<Figure> figures = new List<Figure>();
 
-            // offset.Count is read directly, so a null result from Offset is not handled here.
+            // A null or empty result from Offset gives an empty result here.
             List<Figure> offset = fig.Clone().Offset(-dist);
-            if (offset.Count == 0)
+            if (offset == null || offset.Count == 0)
                 return figures;
 
             Figure startFigure = offset.First().Clone() as Figure;
@@ -920,6 +920,11 @@ namespace DXFConversion.Entities.Extensions
                 lines.RemoveAt(startEndPointsDistanceToStart[n2].FigNr);
             }
 
+            if (lines.Count == 0)
+            {
+                lines.Add(startFigure);
+                return lines;
+            }
             Figure f2 = lines.First();
             SetStartPoint(startFigure, f2.Start);
             for (int i = startFigure.Entities.Count - 1; i >= 0; i--)
