@@ -108,10 +108,11 @@ namespace DXFConversion.Entities
 
             foreach (PropertyInfo property in properties)
             {
-                MethodInfo cloneMethod = property.GetType().GetMethod("Clone", BindingFlags.Public | BindingFlags.Instance);
-                if (cloneMethod != null)
+                MethodInfo cloneMethod = property.PropertyType.GetMethod("Clone", BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null);
+                object value = property.GetIndexParameters().Length == 0 ? property.GetValue(cloneObject, null) : null;
+                if (cloneMethod != null && value != null && property.CanWrite)
                 {
-                    property.SetValue(cloneObject, (T)cloneMethod.Invoke(property, new object[] { }));
+                    property.SetValue(cloneObject, cloneMethod.Invoke(value, new object[] { }), null);
                 }
             }
             return cloneObject;
