@@ -70,13 +70,14 @@ namespace DXFConversion.UserControls.Classes
 
             if (Radius_Angles.Enabled)
             {
-                // P1 and P3 lie at the start and end angles, and P2 at their arithmetic mean.
+                // P1 and P3 lie at the start and end angles, and P2 midway between them going counterclockwise.
                 // Example: centre (0,0), radius 10 and angles 0 and 90 give P1 (10,0), P2 at 45° ≈
-                // (7.07,7.07) and P3 (0,10). With start 270 and end 90 the mean is 180.
+                // (7.07,7.07) and P3 (0,10). With start 270 and end 90 the middle is 360.
+                double midAngle = (Radius_Angles.StartAngle + Radius_Angles.EndAngle + (Radius_Angles.EndAngle < Radius_Angles.StartAngle ? 360.0 : 0.0)) / 2.0;
                 ThreePoints.P1.X = Radius_Angles.CenterPoint.X + Radius_Angles.Radius * System.Math.Cos(MyMath.DegToRad(Radius_Angles.StartAngle));
                 ThreePoints.P1.Y = Radius_Angles.CenterPoint.Y + Radius_Angles.Radius * System.Math.Sin(MyMath.DegToRad(Radius_Angles.StartAngle));
-                ThreePoints.P2.X = Radius_Angles.CenterPoint.X + Radius_Angles.Radius * System.Math.Cos(MyMath.DegToRad((Radius_Angles.StartAngle + Radius_Angles.EndAngle) / 2.0));
-                ThreePoints.P2.Y = Radius_Angles.CenterPoint.Y + Radius_Angles.Radius * System.Math.Sin(MyMath.DegToRad((Radius_Angles.StartAngle + Radius_Angles.EndAngle) / 2.0));
+                ThreePoints.P2.X = Radius_Angles.CenterPoint.X + Radius_Angles.Radius * System.Math.Cos(MyMath.DegToRad(midAngle));
+                ThreePoints.P2.Y = Radius_Angles.CenterPoint.Y + Radius_Angles.Radius * System.Math.Sin(MyMath.DegToRad(midAngle));
                 ThreePoints.P3.X = Radius_Angles.CenterPoint.X + Radius_Angles.Radius * System.Math.Cos(MyMath.DegToRad(Radius_Angles.EndAngle));
                 ThreePoints.P3.Y = Radius_Angles.CenterPoint.Y + Radius_Angles.Radius * System.Math.Sin(MyMath.DegToRad(Radius_Angles.EndAngle));
             }
