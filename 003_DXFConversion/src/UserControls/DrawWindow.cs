@@ -1104,6 +1104,12 @@ namespace DXFConversion.UserControls
             intern_x2 = maxX;
             intern_y2 = maxY;
             getDimensionInformation();
+            _getScale(intern_x1, intern_y1, intern_x2, intern_y2);
+            foreach (DimensionInfo info in _dimensionInfo)
+            {
+                var v = getSingleDimensionFigureInfo(info, Factor);
+                if (v != null) _dimensionInformation.AddRange(v);
+            }
             this._privateInternRefreshDrawing(clear, intern_x1, intern_y1, intern_x2, intern_y2);
         }
 
@@ -1341,7 +1347,7 @@ namespace DXFConversion.UserControls
                 {
                     Color tcolor = Colors.DefaultDrawColor;
                     if (info.DrawColor != null) tcolor = info.DrawColor.Normal;
-                    else if ((info.Color >= 0) && (info.Color < Colors.Table.Length)) tcolor = Colors.Table[info.Color];
+                    else if ((info.Color >= 0) && (info.Color < Colors.Table.Length) && (Colors.Table[info.Color] != System.Drawing.Color.Transparent)) tcolor = Colors.Table[info.Color];
                     DXFConversion.Entities.Point p = info.Point.Position.Clone();
                     // The text offsets are in pixels and are turned into drawing units with the
                     // current factor. For example, an offset of -40 px at a factor of 4 px per
@@ -1465,11 +1471,14 @@ namespace DXFConversion.UserControls
         {
             public Color color { get; set; }
             /// <summary>
-            /// The line argument is not used; the copy comes from this new LineC, so the start, end
-            /// and line type of the stored line are not copied.
+            /// The start, end and line type of the given line are copied into this LineC before
+            /// the copy is returned.
             /// </summary>
             public LineC From(Line line)
             {
+                this.Start = line.Start.Clone();
+                this.End = line.End.Clone();
+                this.LineType = line.LineType;
                 return (LineC)this.Clone();
             }
         }
@@ -1477,11 +1486,16 @@ namespace DXFConversion.UserControls
         {
             public Color color { get; set; }
             /// <summary>
-            /// The line argument is not used; the copy is made from this new ArcC, not from the arc
-            /// passed in.
+            /// The start, end, centre, direction and line type of the given arc are copied into
+            /// this ArcC before the copy is returned.
             /// </summary>
             public ArcC From(Arc line)
             {
+                this.Start = line.Start.Clone();
+                this.End = line.End.Clone();
+                this.Center = line.Center.Clone();
+                this.ClockWise = line.ClockWise;
+                this.LineType = line.LineType;
                 return (ArcC)this.MemberwiseClone();
             }
         }
@@ -1833,6 +1847,7 @@ namespace DXFConversion.UserControls
                             // expose Start and End.
                             foreach (StandardFigureInformation info in FigureInformation)
                             {
+                                if (info.Figure == null) continue;
                                 foreach (Entities.Interfaces.EntityStartStopInterface ent in info.Figure?.Entities)
                                 {
                                     // check start point
@@ -1858,6 +1873,7 @@ namespace DXFConversion.UserControls
                         case ET_SnapTo.MiddleOf:
                             foreach (StandardFigureInformation info in FigureInformation)
                             {
+                                if (info.Figure == null) continue;
                                 foreach (EntityBase ent in info.Figure?.Entities)
                                 {
                                     double l = ent.Length();
@@ -1880,15 +1896,15 @@ namespace DXFConversion.UserControls
 
                         case ET_SnapTo.Intersection:
                             {
-                                // The search square is 25 times the pixel factor in drawing units,
+                                // The search square is 25 pixels converted to drawing units,
                                 // on each side of the pointer.
-                                double radius = 25 * Factor;
+                                double radius = 25 / Factor;
                                 double x1 = orgpos.X - radius;
                                 double y1 = orgpos.Y - radius;
                                 double x2 = orgpos.X + radius;
                                 double y2 = orgpos.Y + radius;
                                     
-                                EntityBase[] ents = FigureInformation.SelectMany(x => x.Figure?.Entities.Where(y => y.InRange(x1, y1, x2, y2)))
+                                EntityBase[] ents = FigureInformation.Where(x => x.Figure != null).SelectMany(x => x.Figure?.Entities.Where(y => y.InRange(x1, y1, x2, y2)))
                                             .ToArray();
                                 // Every pair of nearby entities is tested once (j2 > j1), so the
                                 // cost grows with the square of the number of entities in range.
@@ -2279,8 +2295,8 @@ namespace DXFConversion.UserControls
                     double rotate = (a1 + a2) / 2 + size.Height / 2d / radius;
                     
                     double mradius = radius + TextGap;
-                    textInfo.Position = new Entities.Point(dimInfo.P0.X + mradius * Math.Cos(a1 + rotate),
-                                                            dimInfo.P0.Y + mradius * Math.Sin(a1 + rotate));
+                    textInfo.Position = new Entities.Point(dimInfo.P0.X + mradius * Math.Cos(rotate),
+                                                            dimInfo.P0.Y + mradius * Math.Sin(rotate));
                     break;
                 default:
                     TextPositon = new Entities.Point((P1.X + P2.X) / 2, (P1.Y + P2.Y) / 2);
@@ -2508,8 +2524,8 @@ namespace DXFConversion.UserControls
         /// <returns>The x,y pixel position</returns>
         public DXFConversion.UserControls.DrawWindow.Point RealToPixel(DXFConversion.UserControls.DrawWindow.Point point)
         {
-            // PixelToReal removes the offset before decoding, whereas the mouse handlers decode
-            // first and subtract the offset afterwards.
+            // PixelToReal, like the mouse handlers, decodes first and subtracts the offset
+            // afterwards.
             return RealToPixel(point.X, point.Y);
         }
 
@@ -2547,8 +2563,8 @@ namespace DXFConversion.UserControls
         public DXFConversion.UserControls.DrawWindow.Point PixelToReal(double x, double y)
         {
             DXFConversion.UserControls.DrawWindow.Point p = new DXFConversion.UserControls.DrawWindow.Point();
-            p.X = draw.CodeX(x - DrawOffsetX);
-            p.Y = draw.CodeY(y - DrawOffsetY);
+            p.X = draw.CodeX(x) - DrawOffsetX;
+            p.Y = draw.CodeY(y) - DrawOffsetY;
 
             return p;
         }
