@@ -378,7 +378,7 @@ namespace DXFConversion.UserControls
                         attrs.Add(cargument.Value.ToString().ToUpper());
                 }
 
-                if (attributes.Find(a => a == "HIDE") == null)
+                if (attrs.Find(a => a == "HIDE") == null)
                 {
                     if (property.PropertyType.FullName.Contains("DXFConversion"))
                     {
