@@ -33,9 +33,9 @@ namespace Keyboard
       // Upper-casing both sides makes ".PNG" and ".png" match; "*" is dropped so "*.png" works.
       extensions = extensions.Replace("*", string.Empty).ToUpper();
       IEnumerable<FileInfo> files = dir.EnumerateFiles();
-      // This is a substring test on the whole list, so ".JP" also matches ".png,.jpg" and a file
-      // with no extension matches any list.
-      return files.Where(f => extensions.Contains(f.Extension.ToUpper()));
+      // Each file extension must equal one entry of the comma-separated list.
+      string[] list = extensions.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(e => e.Trim()).ToArray();
+      return files.Where(f => list.Contains(f.Extension.ToUpper()));
 
     }
 
