@@ -238,7 +238,10 @@ namespace Keyboard
          }
          Cmd_Button_At.Text = "@";
          Cmd_Button_BackSlasch.Text = @"\";
-         Cmd_Button_Vraag.Text = "?";
+         if ( mvarKeyboardType == 0 )
+            Cmd_Button_Vraag.Text = "?";
+         else
+            Cmd_Button_Vraag.Text = "m";
          Cmd_Button_Ster.Text = "*";
          Cmd_Button_Koppel.Text = ":";
          Cmd_Button_Underscore.Text = "_";
@@ -312,7 +315,8 @@ namespace Keyboard
          }
          Cmd_Button_At.Text = "€";
          Cmd_Button_BackSlasch.Text = "/";
-         Cmd_Button_Vraag.Text = "!";
+         if ( mvarKeyboardType == 0 )
+            Cmd_Button_Vraag.Text = "!";
          Cmd_Button_Ster.Text = "'";
          Cmd_Button_Koppel.Text = ";";
          Cmd_Button_Underscore.Text = "-";
