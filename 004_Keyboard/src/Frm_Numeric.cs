@@ -291,9 +291,8 @@ namespace Keyboard
 
         private void Cmd_Button_Point_Click(object sender, EventArgs e)
         {
-            // A separator at position 0 is not found by this test, so a value such as ".5" can
-            // still gain a second separator.
-            if (Txt_Value.Text.IndexOf(internalTools.decimalChar) > 0) return;
+            // A field that already holds a separator, at any position, gains no second one.
+            if (Txt_Value.Text.IndexOf(internalTools.decimalChar) >= 0) return;
             if (Txt_Value.TextLength == 0)
             {
                 // An empty field is seeded with the text of 0.0 so the separator does not stand
@@ -315,6 +314,7 @@ namespace Keyboard
         {
             Txt_Value.Clear();
             actValue = 0;
+            etOperation = ET_operation.none;
             xTextIsResult = false;
         }
 
@@ -374,6 +374,7 @@ namespace Keyboard
                     break;
                 case 10:
                     chars[chars.Length - 1] = internalTools.decimalChar;
+                    if (chars.Length == 1) chars = new char[] { '0', internalTools.decimalChar };
                     break;
             }
             SetTextValue(new string(chars));
@@ -532,7 +533,7 @@ namespace Keyboard
 
         private void Cmd_Plus_Click(object sender, EventArgs e)
         {
-            // decimalClicked is set again only by a digit key, so a second operator pressed
+            // decimalClicked is set again by a digit, equals, pi or square root key, so a second operator pressed
             // straight after another is ignored instead of folding the same operand in twice.
             if (!decimalClicked) return;
             GetResult();
@@ -569,7 +570,7 @@ namespace Keyboard
             if (!decimalClicked) return;
             GetResult();
             etOperation = ET_operation.none;
-            decimalClicked = false;
+            decimalClicked = true;
         }
 
         private void Cmd_Mem_Clear_Click(object sender, EventArgs e)
@@ -585,6 +586,7 @@ namespace Keyboard
         private void Cmd_Mem_Plus_Click(object sender, EventArgs e)
         {
             GetResult();
+            etOperation = ET_operation.none;
             memory += actValue;
             SetTextValue(Txt_Value.Text);
         }
@@ -592,6 +594,7 @@ namespace Keyboard
         private void Cmd_Mem_Min_Click(object sender, EventArgs e)
         {
             GetResult();
+            etOperation = ET_operation.none;
             memory -= actValue;
             SetTextValue(Txt_Value.Text);
         }
@@ -604,6 +607,7 @@ namespace Keyboard
         private void Cmd_Pi_Click(object sender, EventArgs e)
         {
             SetTextValue(pi);
+            decimalClicked = true;
         }
 
         private void Cmd_SquareRoot_Click(object sender, EventArgs e)
@@ -614,6 +618,7 @@ namespace Keyboard
                 lValue = System.Math.Sqrt(lValue);
             }
             SetTextValue(lValue);
+            decimalClicked = true;
         }
 
         #endregion
