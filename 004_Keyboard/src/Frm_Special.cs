@@ -223,12 +223,13 @@ namespace Keyboard
             if (value_split[i] != "")
             {
               // Every time field, hours included, is capped at 59, so "75" becomes "59".
-              if (Convert.ToInt16(value_split[i]) > 59)
+              int n;
+              if (!int.TryParse(value_split[i], out n) || n > 59)
                 value_split[i] = "59";
             }
           // Hours are only checked against 24 once there are three fields, after the 59 cap, so
           // they never rise above 59 either way.
-          if (value_split.Count() >= 3)
+          if (value_split.Count() >= 3 && value_split[0] != "")
           {
             if (Convert.ToInt16(value_split[0]) > 24)
               value_split[0] = "24";
@@ -260,7 +261,8 @@ namespace Keyboard
             if (value_split[i] != "")
             {
               // Each address part is capped at 255, so "300" becomes "255".
-              if (Convert.ToInt16(value_split[i]) > 255)
+              int n;
+              if (!int.TryParse(value_split[i], out n) || n > 255)
                 value_split[i] = "255";
             }
 
