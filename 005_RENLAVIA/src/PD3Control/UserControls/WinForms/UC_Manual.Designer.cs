@@ -228,7 +228,8 @@ namespace PD3Control.UserControls.WinForms
             if (Deceleration < 0.01)
                 Deceleration = (float)m.Init.ManualDeceleration;
 
-            float p = ToSingle(Txt_Pos.Text);
+            float p;
+            if (!float.TryParse(Txt_Pos.Text, out p)) return;
 
             m.MoveAbsolute(p, Velocity, Acceleration, Deceleration);
 			
@@ -247,7 +248,8 @@ namespace PD3Control.UserControls.WinForms
             if (Deceleration < 0.01)
                 Deceleration = (float)m.Init.ManualDeceleration;
 
-            float p = ToSingle(Txt_Pos.Text);
+            float p;
+            if (!float.TryParse(Txt_Pos.Text, out p)) return;
 
             m.MoveRelative(p, Velocity, Acceleration, Deceleration);
 			
