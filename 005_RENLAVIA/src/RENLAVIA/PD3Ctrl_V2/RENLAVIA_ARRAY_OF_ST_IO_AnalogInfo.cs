@@ -37,6 +37,7 @@ namespace RENLAVIA.PD3Ctrl_V2
       _AnalogInputs = new RENLAVIA_ST_IO_AnalogInfo[n];
       for (int i = 0; i < n; ++i)
         _AnalogInputs[i] = new RENLAVIA_ST_IO_AnalogInfo(ioNameLength);
+      Size = n * _AnalogInputs[0].Size;
     }
 
     #endregion
@@ -64,7 +65,7 @@ namespace RENLAVIA.PD3Ctrl_V2
     internal delegateBaseAddressChanged onBaseAddressChanged;
 
     /// <summary>
-    /// Unlike the other constructor, this one does not check for max1 &lt; min1. It also sets Size
+    /// Unlike the other constructor, this one does not check for max1 &lt; min1. It sets Size
     /// to the element count times the element Size, for example 8 × 30 = 240.
     /// </summary>
     internal RENLAVIA_ARRAY_OF_ST_IO_AnalogInfo(int min1, int max1)
