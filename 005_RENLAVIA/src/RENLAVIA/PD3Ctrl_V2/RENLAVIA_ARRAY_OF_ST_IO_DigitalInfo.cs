@@ -36,6 +36,7 @@ namespace RENLAVIA.PD3Ctrl_V2
       _DigitalInputs = new RENLAVIA_ST_IO_DigitalInfo[n];
       for (int i = 0; i < n; ++i)
         _DigitalInputs[i] = new RENLAVIA_ST_IO_DigitalInfo(ioNameLength);
+      Size = n * _DigitalInputs[0].Size;
     }
 
     #endregion
