@@ -25,9 +25,9 @@ namespace RENLAVIA.PD3Ctrl_V2
         {
             identification = Identification;
             // There are 11 words of fixed fields, then two strings of (length + 1) bytes each,
-            // which is (length + 1) / 2 words apiece. With length 79 this gives 11 + 2 * 40 = 91,
-            // the same as the default constructor.
-            Size = 11 + (2 * ((identification.uiStatusLength + 1) / 2));
+            // back to back, which together take length + 1 words. With length 79 this gives
+            // 11 + 80 = 91, the same as the default constructor.
+            Size = 11 + (identification.uiStatusLength + 1);
             // The string length passed to the communication layer includes the terminator byte, so
             // 79 characters take 80 bytes.
             _sstatus_length = identification.uiStatusLength + 1;
