@@ -25,8 +25,8 @@ namespace RENLAVIA.PD3Ctrl_V2
         public RENLAVIA_ST_IO_AnalogInfo(int ioNameLength)
         {
             _ioNameLength = ioNameLength;
-            // The title takes (length + 1) / 2 words, and the enum adds one more word.
-            Size = ((_ioNameLength + 1) / 2) + 1;
+            // The title takes (length + 2) / 2 words, and the enum adds one more word.
+            Size = ((_ioNameLength + 2) / 2) + 1;
             // Rounds up to an even word count, so the 4-word LREAL that follows starts on a 32-bit
             // boundary.
             if (Size % 2 == 1) Size++;
