@@ -283,9 +283,10 @@ namespace RENLAVIA.PD3Ctrl_V3
         {
             identification = Identification ;
             // The fixed fields take 176 bits, which is 11 words. The two strings each take the
-            // status length plus one terminator byte, rounded up to whole words. For example, a
-            // length of 79 gives 2*((79+1)/2) = 80, so 11 + 80 = 91.
-            Size = 11 + 2*((identification.uiStatusLength+1)/2) ;
+            // status length plus one terminator byte and lie back to back, so together they take
+            // status length plus one words. For example, a length of 79 gives 79+1 = 80, so
+            // 11 + 80 = 91.
+            Size = 11 + (identification.uiStatusLength+1) ;
 
             _sstatus_length     = identification.uiStatusLength+1 ;
             _serror_length      = identification.uiStatusLength+1 ;
