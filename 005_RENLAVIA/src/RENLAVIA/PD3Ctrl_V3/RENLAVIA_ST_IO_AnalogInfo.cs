@@ -47,9 +47,11 @@ namespace RENLAVIA.PD3Ctrl_V3
         public RENLAVIA_ST_IO_AnalogInfo(int ioNameLength)
         {
             _ioNameLength = ioNameLength;
-            // Half the name length rounded up, plus one, is then padded to even and has 4 added;
-            // for 49 that is 25 + 1 = 26, becomes 26, then 30, matching the default Size.
-            Size = (_ioNameLength + 1) / 2 + 1;
+            _title_length = _ioNameLength + 1;
+            // Half the name length plus its terminator, rounded up, plus one, is then padded to
+            // even and has 4 added; for 49 that is 25 + 1 = 26, becomes 26, then 30, matching the
+            // default Size.
+            Size = (_ioNameLength + 2) / 2 + 1;
             if (Size % 2 == 1) Size++;
             Size += 4;
             // The analog type follows the title's name length plus its terminator, given in units
