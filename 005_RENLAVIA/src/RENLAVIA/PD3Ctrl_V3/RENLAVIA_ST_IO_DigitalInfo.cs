@@ -53,6 +53,7 @@ namespace RENLAVIA.PD3Ctrl_V3
             // The number follows the title at the name length plus terminator, in units of 8 per
             // byte; for 49 that is 400.
             _number = 8 * (_ioNameLength + 1);
+            _title_length = _ioNameLength + 1;
 
             //Registration of the event delegate
             onBaseAddressChanged += baseAddressChanged;
