@@ -65,6 +65,8 @@ namespace Tests
             combo.Items.AddRange(new object[] { "Auto", "Manual" });
             form.Controls.Add(combo);
             form.Controls.Add(new TextBox { Name = "txtPassword", Tag = "@Password" });
+            // a control whose caption holds "Label" is not a Label
+            form.Controls.Add(new Button { Name = "btnLabel", Text = "Label printer", Tag = "Name" });
             return form;
         }
 

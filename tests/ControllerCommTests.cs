@@ -75,6 +75,12 @@ namespace Robotics.Tests
                 link.SetValue_UInt32(Unit, 22, 0, 70000);
                 Assert.True(link.Update());
                 Assert.Equal(4321, server.Get(Unit, 20));
+                // four blocks in one frame: the 15-byte reply ends the wait, not the 5 s time-out
+                foreach (int address in new[] { 26, 28, 32, 34 })
+                    link.SetValue_Int16(Unit, address, 0, 7);
+                var sw = Stopwatch.StartNew();
+                Assert.True(link.Update());
+                Assert.InRange(sw.ElapsedMilliseconds, 0, 2000);
                 link.Disconnect();
 
                 var reader = NewLink(server);

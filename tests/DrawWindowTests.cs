@@ -171,6 +171,7 @@ public class DrawWindowTests : IDisposable
         var grid = props.Controls.OfType<DataGridView>().Single();
         Assert.Equal("LINE", grid.Rows[0].Cells[1].Value);
         Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => "StartPoint".Equals(r.Cells[1].Value));
+        Assert.DoesNotContain(grid.Rows.Cast<DataGridViewRow>(), r => "ID".Equals(r.Cells[1].Value));   // [Category("Hide")]
 
         Click(props, "pict_Add");
         DoEvents();

@@ -88,6 +88,13 @@ namespace Tests
             Assert.Equal(1, closed);
             Assert.False(keyboard.Canceled);
             Assert.Equal("20", keyboard.Text);
+
+            // the calculator forgets the operation at C and chains on after =
+            var calculator = new PopupKeyboard { Calculator = true };
+            Ui.Modal<Frm_Numeric>(() => calculator.ShowDialog(enumKeyboardType.Numeric), f =>
+                Ui.Click(f, "Cmd_Button_5", "Cmd_Multiply", "Cmd_Button_Clear", "Cmd_Button_3", "Cmd_Equals",
+                    "Cmd_Plus", "Cmd_Button_2", "Cmd_Equals", "Cmd_Button_Accept"));
+            Assert.Equal("5", calculator.Text);
         }
 
         [Fact]
@@ -102,8 +109,8 @@ namespace Tests
             // a box set to QWERTY hands that on to the keypad it opens
             string[] firstKeys = null;
             using (var box = new TouchEditBox { KeyboardType = enumKeyboardType.AlphaNumeric, IsAzerty = false })
-                Ui.Modal<Frm_Alpha>(box.OpenKeyboard, f => firstKeys = new[] { Ui.Find<Button>(f, "Cmd_Button_A").Text, Ui.Find<Button>(f, "Cmd_Button_Z").Text });
-            Assert.Equal(new[] { "q", "w" }, firstKeys);
+                Ui.Modal<Frm_Alpha>(box.OpenKeyboard, f => firstKeys = new[] { "Cmd_Button_A", "Cmd_Button_Z", "Cmd_Button_Vraag" }.Select(k => Ui.Find<Button>(f, k).Text).ToArray());
+            Assert.Equal(new[] { "q", "w", "m" }, firstKeys);
         }
 
         [Fact]
@@ -124,6 +131,14 @@ namespace Tests
                 typed = Ui.Find<TextBox>(f, "Txt_Value").Text;
             });
             Assert.Equal("07:45:0", typed);
+
+            // an empty hour field stays empty
+            Ui.Modal<Frm_Special>(() => keyboard.ShowDialog(enumKeyboardType.Time), f =>
+            {
+                Ui.Click(f, "Cmd_Button_Special", "Cmd_Button_Special", "Cmd_Button_5");
+                typed = Ui.Find<TextBox>(f, "Txt_Value").Text;
+            });
+            Assert.Equal("::5", typed);
 
             // Cancel reports an empty text
             Ui.Modal<Frm_Special>(() => keyboard.ShowDialog(enumKeyboardType.IpAddress), f =>

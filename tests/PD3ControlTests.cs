@@ -151,11 +151,15 @@ namespace Robotics.Tests
             Find(manual, "Txt_Pos").Text = "-3";
             ((Button)Find(manual, "Cmd_MoveRel")).PerformClick();
             Assert.True(WaitFor(() => cmd.xStartRel && cmd.rPosition == -3f));
+            // a position that does not parse sends no move (the jog below is written after it)
+            Find(manual, "Txt_Pos").Text = "abc";
+            ((Button)Find(manual, "Cmd_MoveAbs")).PerformClick();
 
             // jog: not homed, so the minus button moves by velocity in the negative direction
             Mouse(Find(manual, "Cmd_Neg"), "OnMouseDown");
             Mouse(Find(manual, "Cmd_Neg"), "OnMouseUp");
             Assert.True(WaitFor(() => cmd.xStartVelNeg && !cmd.xStartVelPos && cmd.xStop && cmd.rVelocity == manualVelocity));
+            Assert.Equal(-3f, cmd.rPosition);
 
             probe.PCComm.Motor[1].Stat.stMotorState.xError = true;
             Assert.True(WaitFor(() => manualErrors.Count == 1));
