@@ -285,21 +285,21 @@ namespace ControllerComm
 		public bool WriteValuesOptimised(typeOptimisedWriteData[] WriteData, int Number)
 		{
 			bool result = false;
-			string value = "";
+			string reply = "";
 			if (!Connected)
 			{
 				return result;
 			}
 			_lastError = "";
-			int num = 1;
+			int blockCount = 1;
 			// Versioned.TypeName ends in "()" only for an array. For a non-array, exactly one
 			// block is sent, and Number is capped at the highest index present.
 			if (Strings.InStr(1, Versioned.TypeName(WriteData), "()") != 0)
 			{
-				num = Number;
-				if (num > Information.UBound(WriteData, 1))
+				blockCount = Number;
+				if (blockCount > Information.UBound(WriteData, 1))
 				{
-					num = Information.UBound(WriteData, 1);
+					blockCount = Information.UBound(WriteData, 1);
 				}
 			}
 			// After a failed exchange, late bytes may still arrive. They are drained here so they
@@ -319,61 +319,58 @@ namespace ControllerComm
 			{
 				iTransID = 1;
 			}
-			int i = iTransID;
-			int num2 = 0;
+			int transactionId = iTransID;
+			int protocolId = 0;
 			// This is the MBAP length field: 4 bytes (unit, function, block count) plus 6 header
 			// bytes and the data bytes for each block. For example, two word blocks of 3 values
 			// give 4 + (6+6) + (6+6) = 28.
-			int num3 = 4;
-			int num4 = num;
-			for (int j = 1; j <= num4; j++)
+			int mbapLength = 4;
+			for (int j = 1; j <= blockCount; j++)
 			{
-				num3 = num3 + 6 + WriteData[j].Number * mvarNrOfBytes;
+				mbapLength = mbapLength + 6 + WriteData[j].Number * mvarNrOfBytes;
 			}
-			byte b = 116;
-			string str = Conversions.ToString(Strings.Chr((int)((double)i / 256.0))) + Conversions.ToString(Strings.Chr(i % 256));
-			str = str + Conversions.ToString(Strings.Chr((int)((double)num2 / 256.0))) + Conversions.ToString(Strings.Chr(num2 % 256));
-			string path = str + Conversions.ToString(Strings.Chr((int)((double)num3 / 256.0))) + Conversions.ToString(Strings.Chr(num3 % 256));
-			// str2 builds the reply expected on success: a zero byte, the function code, the block
+			byte functionCode = 116;
+			string transactionHeader = Conversions.ToString(Strings.Chr((int)((double)transactionId / 256.0))) + Conversions.ToString(Strings.Chr(transactionId % 256));
+			transactionHeader = transactionHeader + Conversions.ToString(Strings.Chr((int)((double)protocolId / 256.0))) + Conversions.ToString(Strings.Chr(protocolId % 256));
+			string request = transactionHeader + Conversions.ToString(Strings.Chr((int)((double)mbapLength / 256.0))) + Conversions.ToString(Strings.Chr(mbapLength % 256));
+			// replyBody builds the reply expected on success: a zero byte, the function code, the block
 			// count, and then the first block's header.
-			string str2 = "\0";
-			str2 += Conversions.ToString(Strings.Chr(b));
-			str2 = str2 + Conversions.ToString(Strings.Chr((int)((double)num / 256.0))) + Conversions.ToString(Strings.Chr(num % 256));
-			path += str2;
+			string replyBody = "\0";
+			replyBody += Conversions.ToString(Strings.Chr(functionCode));
+			replyBody = replyBody + Conversions.ToString(Strings.Chr((int)((double)blockCount / 256.0))) + Conversions.ToString(Strings.Chr(blockCount % 256));
+			request += replyBody;
 			// An exception reply carries the default unit id and the function code with bit 7 set
 			// (116 + 128).
-			string str3 = Conversions.ToString(Strings.Chr((int)UnitID));
-			str3 += Conversions.ToString(Strings.Chr((int)(b + 128)));
-			int num5 = num;
-			for (int k = 1; k <= num5; k++)
+			string exceptionHeader = Conversions.ToString(Strings.Chr(UnitID));
+			exceptionHeader += Conversions.ToString(Strings.Chr(functionCode + 128));
+			for (int k = 1; k <= blockCount; k++)
 			{
 				// A block whose unit id is outside 0..255 is sent to the default unit id instead.
 				if (WriteData[k].UnitID >= 0 && WriteData[k].UnitID <= 255)
 				{
 					checked
 					{
-						long num6 = WriteData[k].Address;
-						long num7 = (long)Math.Round((double)(WriteData[k].Number * mvarNrOfBytes) / 2.0);
-						string str4 = Conversions.ToString(Strings.Chr(WriteData[k].UnitID));
-						str4 = str4 + Conversions.ToString(Strings.Chr((int)((double)num6 / 256.0))) + Conversions.ToString(Strings.Chr((int)(num6 % 256)));
-						str4 = str4 + Conversions.ToString(Strings.Chr((int)((double)num7 / 256.0))) + Conversions.ToString(Strings.Chr((int)(num7 % 256)));
-						path += str4;
+						long address = WriteData[k].Address;
+						long registerCount = (long)Math.Round((double)(WriteData[k].Number * mvarNrOfBytes) / 2.0);
+						string blockHeader = Conversions.ToString(Strings.Chr(WriteData[k].UnitID));
+						blockHeader = blockHeader + Conversions.ToString(Strings.Chr((int)((double)address / 256.0))) + Conversions.ToString(Strings.Chr((int)(address % 256)));
+						blockHeader = blockHeader + Conversions.ToString(Strings.Chr((int)((double)registerCount / 256.0))) + Conversions.ToString(Strings.Chr((int)(registerCount % 256)));
+						request += blockHeader;
 						if (k == 1)
 						{
-							str2 += str4;
+							replyBody += blockHeader;
 						}
-						int num8 = WriteData[k].Number * mvarNrOfBytes;
+						int byteCount = WriteData[k].Number * mvarNrOfBytes;
 						// The per-block byte count is a single byte, so it is capped at 255 even
 						// when more data follows.
-						if (num8 > 255)
+						if (byteCount > 255)
 						{
-							num8 = 255;
+							byteCount = 255;
 						}
-						path += Conversions.ToString(Strings.Chr(num8));
-						int number = WriteData[k].Number;
-						for (int l = 1; l <= number; l++)
+						request += Conversions.ToString(Strings.Chr(byteCount));
+						for (int l = 1; l <= WriteData[k].Number; l++)
 						{
-							path += ToBytes(WriteData[k].values[l], mvarNrOfBytes);
+							request += ToBytes(WriteData[k].values[l], mvarNrOfBytes);
 						}
 					}
 				}
@@ -381,26 +378,25 @@ namespace ControllerComm
 				{
 					checked
 					{
-						long num6 = WriteData[k].Address;
-						long num7 = (long)Math.Round((double)(WriteData[k].Number * mvarNrOfBytes) / 2.0);
-						string str4 = Conversions.ToString(Strings.Chr(mvarUnitID));
-						str4 = str4 + Conversions.ToString(Strings.Chr((int)((double)num6 / 256.0))) + Conversions.ToString(Strings.Chr((int)(num6 % 256)));
-						str4 = str4 + Conversions.ToString(Strings.Chr((int)((double)num7 / 256.0))) + Conversions.ToString(Strings.Chr((int)(num7 % 256)));
-						path += str4;
+						long address = WriteData[k].Address;
+						long registerCount = (long)Math.Round((double)(WriteData[k].Number * mvarNrOfBytes) / 2.0);
+						string blockHeader = Conversions.ToString(Strings.Chr(mvarUnitID));
+						blockHeader = blockHeader + Conversions.ToString(Strings.Chr((int)((double)address / 256.0))) + Conversions.ToString(Strings.Chr((int)(address % 256)));
+						blockHeader = blockHeader + Conversions.ToString(Strings.Chr((int)((double)registerCount / 256.0))) + Conversions.ToString(Strings.Chr((int)(registerCount % 256)));
+						request += blockHeader;
 						if (k == 1)
 						{
-							str2 += str4;
+							replyBody += blockHeader;
 						}
-						int num8 = WriteData[k].Number * mvarNrOfBytes;
-						if (num8 > 255)
+						int byteCount = WriteData[k].Number * mvarNrOfBytes;
+						if (byteCount > 255)
 						{
-							num8 = 255;
+							byteCount = 255;
 						}
-						path += Conversions.ToString(Strings.Chr(num8));
-						int number = WriteData[k].Number;
-						for (int m = 1; m <= number; m++)
+						request += Conversions.ToString(Strings.Chr(byteCount));
+						for (int m = 1; m <= WriteData[k].Number; m++)
 						{
-							path += ToBytes(WriteData[k].values[m], mvarNrOfBytes);
+							request += ToBytes(WriteData[k].values[m], mvarNrOfBytes);
 						}
 					}
 				}
@@ -411,70 +407,66 @@ namespace ControllerComm
 				{
 					if (mvarMessageBytesEvent)
 					{
-						string text = "";
-						int num9 = Strings.Len(path);
-						for (int n = 1; n <= num9; n++)
+						string sentTrace = "";
+						for (int n = 1; n <= Strings.Len(request); n++)
 						{
-							text += Conversion.Str(Strings.Asc(Strings.Mid(path, n, 1)));
+							sentTrace += Conversion.Str(Strings.Asc(Strings.Mid(request, n, 1)));
 						}
 						// The trace shows each byte as a decimal number, followed by the
 						// milliseconds since the previous send.
-						text = text + "                    " + Conversion.Str(Conversion.Fix((double)Environment.TickCount - LastSendTime)) + " ms";
-						ModbusMsgEventHandler modbusMsgEvent = this.ModbusMsgEvent;
-						modbusMsgEvent?.Invoke("-> " + text);
+						sentTrace = sentTrace + "                    " + Conversion.Str(Conversion.Fix((double)Environment.TickCount - LastSendTime)) + " ms";
+						ModbusMsgEvent?.Invoke("-> " + sentTrace);
 					}
-					SendData(path);
+					SendData(request);
 					LastSendTime = Environment.TickCount;
-					int length = str.Length;
-					int length2 = str3.Length;
-					bool flag = false;
-					double num10 = Environment.TickCount + mvarTimeOut;
+					int headerLength = transactionHeader.Length;
+					int exceptionHeaderLength = exceptionHeader.Length;
+					bool exceptionReceived = false;
+					double deadline = Environment.TickCount + mvarTimeOut;
 					// The loop stops when enough bytes have arrived, when the timeout passes, when
 					// the connection drops, or as soon as an exception reply is recognised.
-					num2 = 9;
-					value = "";
+					int replyLength = 9;
+					reply = "";
 					do
 					{
 						string data = "";
 						if (ReceiveData(ref data))
 						{
-							value += data;
+							reply += data;
 						}
 						// An exception reply is recognised once at least 9 bytes are present. It
 						// must match the first 4 sent bytes (transaction and protocol id), and
 						// bytes 7-8 must be the unit id and the function code + 128. Byte 9 holds
 						// the exception code.
-						if (value.Length >= 9 && Operators.CompareString(Strings.Mid(value, 1, length), str, false) == 0 && Operators.CompareString(Strings.Mid(value, length + 3, length2), str3, false) == 0)
+						if (reply.Length >= 9 && Operators.CompareString(Strings.Mid(reply, 1, headerLength), transactionHeader, false) == 0 && Operators.CompareString(Strings.Mid(reply, headerLength + 3, exceptionHeaderLength), exceptionHeader, false) == 0)
 						{
-							flag = true;
+							exceptionReceived = true;
 						}
 						Thread.Sleep(5);
 					}
-					while (value.Length < num2 + 6 && !((double)Environment.TickCount > num10) && Connected && !flag);
-					if (value.Length > 0)
+					while (reply.Length < replyLength + 6 && !((double)Environment.TickCount > deadline) && Connected && !exceptionReceived);
+					if (reply.Length > 0)
 					{
-						if (flag)
+						if (exceptionReceived)
 						{
-							ShowModbusError(Strings.Asc(Strings.Mid(value, 9, 1)));
+							ShowModbusError(Strings.Asc(Strings.Mid(reply, 9, 1)));
 						}
 						else
 						{
 							// A successful reply must equal the sent header with length 9,
-							// followed by str2, byte for byte.
-							string str5 = str + "\0\t" + str2;
-							result = (Operators.CompareString(value, str5, false) == 0);
+							// followed by replyBody, byte for byte.
+							string expectedReply = transactionHeader + "\0\t" + replyBody;
+							result = (Operators.CompareString(reply, expectedReply, false) == 0);
 						}
 						if (mvarMessageBytesEvent)
 						{
-							string text3 = "";
-							int num11 = Strings.Len(value);
-							for (int num12 = 1; num12 <= num11; num12++)
+							string receivedTrace = "";
+							for (int n = 1; n <= Strings.Len(reply); n++)
 							{
-								text3 += Conversion.Str(Strings.Asc(Strings.Mid(value, num12, 1)));
+								receivedTrace += Conversion.Str(Strings.Asc(Strings.Mid(reply, n, 1)));
 							}
-							text3 = text3 + "                     " + Conversion.Str(Conversion.Fix((double)Environment.TickCount - LastSendTime)) + " ms";
-							ModbusMsgEventHandler modbusMsgEvent2 = this.ModbusMsgEvent;
-							modbusMsgEvent2?.Invoke("<- " + text3);
+							receivedTrace = receivedTrace + "                     " + Conversion.Str(Conversion.Fix((double)Environment.TickCount - LastSendTime)) + " ms";
+							ModbusMsgEvent?.Invoke("<- " + receivedTrace);
 						}
 						// Three calls in a row that receive nothing at all disconnect the socket.
 						// Any reply resets the count.
@@ -503,8 +495,8 @@ namespace ControllerComm
 		private bool DoReadValues(int UnitID, long Address, int Number, ref long[] values)
 		{
 			bool result = false;
-			string text = "";
-			string value = "";
+			string request = "";
+			string reply = "";
 			if (!Connected)
 			{
 				return result;
@@ -523,91 +515,86 @@ namespace ControllerComm
 			{
 				iTransID = 1;
 			}
-			int num = iTransID;
-			int num2 = 0;
+			int transactionId = iTransID;
+			int protocolId = 0;
 			checked
 			{
-				int num3 = 6;
+				int mbapLength = 6;
 				// A unit id outside 0..255 selects the UnitID property.
 				if (UnitID < 0 || UnitID > 255)
 				{
 					UnitID = mvarUnitID;
 				}
-				byte b = 3;
-				long address = Address;
+				byte functionCode = 3;
 				// The quantity field counts 16-bit registers, e.g. 5 DWORD values request 10
 				// registers.
-				long num4 = (long)Math.Round((double)(Number * mvarNrOfBytes) / 2.0);
-				string str = ToBytes(num, 2);
-				str += ToBytes(num2, 2);
-				text = str + ToBytes(num3, 2);
-				string str2 = Conversions.ToString(Strings.Chr(UnitID));
-				str2 += Conversions.ToString(Strings.Chr((int)b));
-				string str3 = Conversions.ToString(Strings.Chr(UnitID));
-				str3 += Conversions.ToString(Strings.Chr(b + 128));
-				text = text + str2 + ToBytes(address, 2);
-				text += ToBytes(num4, 2);
+				long registerCount = (long)Math.Round((double)(Number * mvarNrOfBytes) / 2.0);
+				string transactionHeader = ToBytes(transactionId, 2);
+				transactionHeader += ToBytes(protocolId, 2);
+				request = transactionHeader + ToBytes(mbapLength, 2);
+				string unitAndFunction = Conversions.ToString(Strings.Chr(UnitID));
+				unitAndFunction += Conversions.ToString(Strings.Chr(functionCode));
+				string exceptionHeader = Conversions.ToString(Strings.Chr(UnitID));
+				exceptionHeader += Conversions.ToString(Strings.Chr(functionCode + 128));
+				request = request + unitAndFunction + ToBytes(Address, 2);
+				request += ToBytes(registerCount, 2);
 				if (Connected)
 				{
-					double num5 = Environment.TickCount;
+					double sendTime = Environment.TickCount;
 					if (mvarMessageBytesEvent)
 					{
-						string text2 = "";
-						int num6 = Strings.Len(text);
-						for (int i = 1; i <= num6; i++)
+						string sentTrace = "";
+						for (int i = 1; i <= Strings.Len(request); i++)
 						{
-							text2 += Conversion.Str(Strings.Asc(Strings.Mid(text, i, 1)));
+							sentTrace += Conversion.Str(Strings.Asc(Strings.Mid(request, i, 1)));
 						}
-						text2 = text2 + "                    " + Conversion.Str(Conversion.Fix(num5 - LastSendTime)) + " ms";
-						ModbusMsgEventHandler modbusMsgEvent = this.ModbusMsgEvent;
-						modbusMsgEvent?.Invoke("-> " + text2);
+						sentTrace = sentTrace + "                    " + Conversion.Str(Conversion.Fix(sendTime - LastSendTime)) + " ms";
+						ModbusMsgEvent?.Invoke("-> " + sentTrace);
 					}
 					// One receive before sending discards a pending chunk left over from an
 					// earlier exchange.
-					ReceiveData(ref value);
-					SendData(text);
-					LastSendTime = num5;
-					double num7 = Environment.TickCount;
-					double num8 = num7 + mvarTimeOut;
-					num3 = 3 + Number * mvarNrOfBytes;
-					value = "";
-					int length = str.Length;
-					int length2 = str2.Length;
-					bool flag = false;
+					ReceiveData(ref reply);
+					SendData(request);
+					LastSendTime = sendTime;
+					double deadline = Environment.TickCount + mvarTimeOut;
+					int replyLength = 3 + Number * mvarNrOfBytes;
+					reply = "";
+					int headerLength = transactionHeader.Length;
+					int unitAndFunctionLength = unitAndFunction.Length;
+					bool exceptionReceived = false;
 					do
 					{
 						string data = "";
 						if (ReceiveData(ref data))
 						{
-							value += data;
+							reply += data;
 						}
-						if (value.Length >= 9 && Operators.CompareString(Strings.Mid(value, 1, length), str, false) == 0 && Operators.CompareString(Strings.Mid(value, length + 3, length2), str3, false) == 0)
+						if (reply.Length >= 9 && Operators.CompareString(Strings.Mid(reply, 1, headerLength), transactionHeader, false) == 0 && Operators.CompareString(Strings.Mid(reply, headerLength + 3, unitAndFunctionLength), exceptionHeader, false) == 0)
 						{
-							flag = true;
+							exceptionReceived = true;
 						}
 						Thread.Sleep(5);
 					}
-					while (value.Length < num3 + 6 && !((double)Environment.TickCount > num8) && Connected && !flag);
-					if (value.Length > 0)
+					while (reply.Length < replyLength + 6 && !((double)Environment.TickCount > deadline) && Connected && !exceptionReceived);
+					if (reply.Length > 0)
 					{
 						// A reply shorter than 9 bytes is reported as "Unknown modbus error 0".
-						if (value.Length < 9)
+						if (reply.Length < 9)
 						{
 							ShowModbusError(0);
 						}
-						else if (flag)
+						else if (exceptionReceived)
 						{
-							ShowModbusError(Strings.Asc(Strings.Mid(value, 9, 1)));
+							ShowModbusError(Strings.Asc(Strings.Mid(reply, 9, 1)));
 						}
 						else
 						{
-							result = (Operators.CompareString(Strings.Mid(value, 1, length), str, false) == 0 && Operators.CompareString(Strings.Mid(value, length + 3, length2), str2, false) == 0);
+							result = (Operators.CompareString(Strings.Mid(reply, 1, headerLength), transactionHeader, false) == 0 && Operators.CompareString(Strings.Mid(reply, headerLength + 3, unitAndFunctionLength), unitAndFunction, false) == 0);
 							if (!result)
 							{
-								int length3 = value.Length;
-								for (int j = 1; j <= length3; j++)
+								for (int j = 1; j <= reply.Length; j++)
 								{
-									result = (Operators.CompareString(Strings.Mid(value, 1, length), str, false) == 0 && Operators.CompareString(Strings.Mid(value, length + 3, length2), str2, false) == 0);
+									result = (Operators.CompareString(Strings.Mid(reply, 1, headerLength), transactionHeader, false) == 0 && Operators.CompareString(Strings.Mid(reply, headerLength + 3, unitAndFunctionLength), unitAndFunction, false) == 0);
 									if (result)
 									{
 										break;
@@ -617,30 +604,27 @@ namespace ControllerComm
 							// The MBAP length (bytes 5-6) plus the 6 bytes before it must fit
 							// within what was received. Otherwise the values are not decoded and
 							// the call fails.
-							int num9 = Strings.Asc(Strings.Mid(value, length + 1, 1)) * 256 + Strings.Asc(Strings.Mid(value, length + 2, 1));
-							result &= num9 + 6 <= value.Length;
+							int mbapLengthReceived = Strings.Asc(Strings.Mid(reply, headerLength + 1, 1)) * 256 + Strings.Asc(Strings.Mid(reply, headerLength + 2, 1));
+							result &= mbapLengthReceived + 6 <= reply.Length;
 							if (result)
 							{
-								int number = Number;
-								for (int k = 1; k <= number; k++)
+								for (int k = 1; k <= Number; k++)
 								{
 									// Data starts at byte 10, after the 6-byte MBAP header, the
 									// unit id, the function code and the byte count.
-									values[k] = FromBytes(Strings.Mid(value, 10 + (k - 1) * mvarNrOfBytes), mvarNrOfBytes);
+									values[k] = FromBytes(Strings.Mid(reply, 10 + (k - 1) * mvarNrOfBytes), mvarNrOfBytes);
 								}
 							}
 						}
 						if (mvarMessageBytesEvent)
 						{
-							string text3 = "";
-							int num10 = Strings.Len(value);
-							for (int l = 1; l <= num10; l++)
+							string receivedTrace = "";
+							for (int l = 1; l <= Strings.Len(reply); l++)
 							{
-								text3 += Conversion.Str(Strings.Asc(Strings.Mid(value, l, 1)));
+								receivedTrace += Conversion.Str(Strings.Asc(Strings.Mid(reply, l, 1)));
 							}
-							text3 = text3 + "                     " + Conversion.Str(Conversion.Fix((double)Environment.TickCount - LastSendTime)) + " ms";
-							ModbusMsgEventHandler modbusMsgEvent2 = this.ModbusMsgEvent;
-							modbusMsgEvent2?.Invoke("<- " + text3);
+							receivedTrace = receivedTrace + "                     " + Conversion.Str(Conversion.Fix((double)Environment.TickCount - LastSendTime)) + " ms";
+							ModbusMsgEvent?.Invoke("<- " + receivedTrace);
 						}
 						iCounterNoDataReceived = 0;
 					}
@@ -666,7 +650,7 @@ namespace ControllerComm
 		private bool DoWriteValues(int UnitID, long Address, int Number, long[] values)
 		{
 			bool result = false;
-			string value = "";
+			string reply = "";
 			if (!Connected)
 			{
 				return result;
@@ -694,98 +678,92 @@ namespace ControllerComm
 			{
 				iTransID = 1;
 			}
-			int num = iTransID;
-			int num2 = 0;
+			int transactionId = iTransID;
+			int protocolId = 0;
 			checked
 			{
 				// The MBAP length is 7 (unit, function, address, quantity, byte count) plus the
 				// data bytes, e.g. 4 word values give 15.
-				int num3 = 7 + Number * mvarNrOfBytes;
+				int mbapLength = 7 + Number * mvarNrOfBytes;
 				if (UnitID < 0 || UnitID > 255)
 				{
-					UnitID = (int)Math.Round(Conversion.Val(mvarUnitID));
+					UnitID = mvarUnitID;
 				}
-				byte b = 16;
-				long num4 = Address;
-				long num5 = (long)Math.Round((double)(Number * mvarNrOfBytes) / 2.0);
-				string str = Conversions.ToString(Strings.Chr((int)((double)num / 256.0))) + Conversions.ToString(Strings.Chr(num % 256));
-				str = str + Conversions.ToString(Strings.Chr((int)((double)num2 / 256.0))) + Conversions.ToString(Strings.Chr(num2 % 256));
-				string path = str + Conversions.ToString(Strings.Chr((int)((double)num3 / 256.0))) + Conversions.ToString(Strings.Chr(num3 % 256));
-				string str2 = Conversions.ToString(Strings.Chr(UnitID));
-				str2 += Conversions.ToString(Strings.Chr((int)b));
-				str2 = str2 + Conversions.ToString(Strings.Chr((int)((double)num4 / 256.0))) + Conversions.ToString(Strings.Chr((int)(num4 % 256)));
-				str2 = str2 + Conversions.ToString(Strings.Chr((int)((double)num5 / 256.0))) + Conversions.ToString(Strings.Chr((int)(num5 % 256)));
-				path += str2;
+				byte functionCode = 16;
+				long registerCount = (long)Math.Round((double)(Number * mvarNrOfBytes) / 2.0);
+				string transactionHeader = Conversions.ToString(Strings.Chr((int)((double)transactionId / 256.0))) + Conversions.ToString(Strings.Chr(transactionId % 256));
+				transactionHeader = transactionHeader + Conversions.ToString(Strings.Chr((int)((double)protocolId / 256.0))) + Conversions.ToString(Strings.Chr(protocolId % 256));
+				string request = transactionHeader + Conversions.ToString(Strings.Chr((int)((double)mbapLength / 256.0))) + Conversions.ToString(Strings.Chr(mbapLength % 256));
+				string requestHeader = Conversions.ToString(Strings.Chr(UnitID));
+				requestHeader += Conversions.ToString(Strings.Chr(functionCode));
+				requestHeader = requestHeader + Conversions.ToString(Strings.Chr((int)((double)Address / 256.0))) + Conversions.ToString(Strings.Chr((int)(Address % 256)));
+				requestHeader = requestHeader + Conversions.ToString(Strings.Chr((int)((double)registerCount / 256.0))) + Conversions.ToString(Strings.Chr((int)(registerCount % 256)));
+				request += requestHeader;
 				// The byte count is one byte, so Number * bytes must stay at most 255 or Chr
 				// throws.
-				path += Conversions.ToString(Strings.Chr(Number * mvarNrOfBytes));
-				string str3 = Conversions.ToString(Strings.Chr(UnitID));
-				str3 += Conversions.ToString(Strings.Chr(b + 128));
-				int num6 = Number;
-				for (int i = 1; i <= num6; i++)
+				request += Conversions.ToString(Strings.Chr(Number * mvarNrOfBytes));
+				string exceptionHeader = Conversions.ToString(Strings.Chr(UnitID));
+				exceptionHeader += Conversions.ToString(Strings.Chr(functionCode + 128));
+				for (int i = 1; i <= Number; i++)
 				{
-					path += ToBytes(values[i], mvarNrOfBytes);
+					request += ToBytes(values[i], mvarNrOfBytes);
 				}
 				if (Connected)
 				{
 					if (mvarMessageBytesEvent)
 					{
-						string text = "";
-						int num7 = Strings.Len(path);
-						for (int j = 1; j <= num7; j++)
+						string sentTrace = "";
+						for (int j = 1; j <= Strings.Len(request); j++)
 						{
-							text += Conversion.Str(Strings.Asc(Strings.Mid(path, j, 1)));
+							sentTrace += Conversion.Str(Strings.Asc(Strings.Mid(request, j, 1)));
 						}
-						text = text + "                    " + Conversion.Str(Conversion.Fix((double)Environment.TickCount - LastSendTime)) + " ms";
-						ModbusMsgEventHandler modbusMsgEvent = this.ModbusMsgEvent;
-						modbusMsgEvent?.Invoke("-> " + text);
+						sentTrace = sentTrace + "                    " + Conversion.Str(Conversion.Fix((double)Environment.TickCount - LastSendTime)) + " ms";
+						ModbusMsgEvent?.Invoke("-> " + sentTrace);
 					}
-					ReceiveData(ref value);
-					SendData(path);
+					ReceiveData(ref reply);
+					SendData(request);
 					LastSendTime = Environment.TickCount;
-					value = "";
-					int length = str.Length;
-					int length2 = str3.Length;
-					bool flag = false;
-					double num8 = Environment.TickCount + mvarTimeOut;
+					reply = "";
+					int headerLength = transactionHeader.Length;
+					int exceptionHeaderLength = exceptionHeader.Length;
+					bool exceptionReceived = false;
+					double deadline = Environment.TickCount + mvarTimeOut;
 					do
 					{
 						string data = "";
 						if (ReceiveData(ref data))
 						{
-							value += data;
+							reply += data;
 						}
-						if (value.Length >= 9 && Operators.CompareString(Strings.Mid(value, 1, length), str, false) == 0 && Operators.CompareString(Strings.Mid(value, length + 3, length2), str3, false) == 0)
+						if (reply.Length >= 9 && Operators.CompareString(Strings.Mid(reply, 1, headerLength), transactionHeader, false) == 0 && Operators.CompareString(Strings.Mid(reply, headerLength + 3, exceptionHeaderLength), exceptionHeader, false) == 0)
 						{
-							flag = true;
+							exceptionReceived = true;
 						}
 						Thread.Sleep(5);
 					}
-					while (value.Length < 12 && !((double)Environment.TickCount > num8) && Connected && !flag);
-					if (value.Length > 0)
+					while (reply.Length < 12 && !((double)Environment.TickCount > deadline) && Connected && !exceptionReceived);
+					if (reply.Length > 0)
 					{
-						if (flag)
+						if (exceptionReceived)
 						{
-							ShowModbusError(Strings.Asc(Strings.Mid(value, 9, 1)));
+							ShowModbusError(Strings.Asc(Strings.Mid(reply, 9, 1)));
 						}
 						else
 						{
 							// The expected reply is the sent transaction and protocol id, length
 							// 6, and the first 6 bytes of the request body.
-							string str4 = str + "\0\u0006" + str2;
-							result = (Operators.CompareString(value, str4, false) == 0);
+							string expectedReply = transactionHeader + "\0\u0006" + requestHeader;
+							result = (Operators.CompareString(reply, expectedReply, false) == 0);
 						}
 						if (mvarMessageBytesEvent)
 						{
-							string text2 = "";
-							int num9 = Strings.Len(value);
-							for (int k = 1; k <= num9; k++)
+							string receivedTrace = "";
+							for (int k = 1; k <= Strings.Len(reply); k++)
 							{
-								text2 += Conversion.Str(Strings.Asc(Strings.Mid(value, k, 1)));
+								receivedTrace += Conversion.Str(Strings.Asc(Strings.Mid(reply, k, 1)));
 							}
-							text2 = text2 + "                     " + Conversion.Str(Conversion.Fix((double)Environment.TickCount - LastSendTime)) + " ms";
-							ModbusMsgEventHandler modbusMsgEvent2 = this.ModbusMsgEvent;
-							modbusMsgEvent2?.Invoke("<- " + text2);
+							receivedTrace = receivedTrace + "                     " + Conversion.Str(Conversion.Fix((double)Environment.TickCount - LastSendTime)) + " ms";
+							ModbusMsgEvent?.Invoke("<- " + receivedTrace);
 						}
 						iCounterNoDataReceived = 0;
 					}
@@ -837,8 +815,7 @@ namespace ControllerComm
 				break;
 			}
 			_lastError = argument;
-			ModbusErrorEventHandler modbusErrorEvent = this.ModbusErrorEvent;
-			modbusErrorEvent?.Invoke(argument);
+			ModbusErrorEvent?.Invoke(argument);
 		}
 
 		/// <summary>
@@ -853,8 +830,7 @@ namespace ControllerComm
 			{
 				if (mvarWordOrder == 1)
 				{
-					int num = NrOfBytes;
-					for (int i = 1; i <= num; i++)
+					for (int i = 1; i <= NrOfBytes; i++)
 					{
 						result += Conversions.ToString(Strings.Chr((int)(value % 256L)));
 						value = (long)((double)value / 256.0);
@@ -862,8 +838,7 @@ namespace ControllerComm
 				}
 				else
 				{
-					int num2 = NrOfBytes;
-					for (int j = 1; j <= num2; j++)
+					for (int j = 1; j <= NrOfBytes; j++)
 					{
 						result = Conversions.ToString(Strings.Chr((int)(value % 256L))) + result;
 						value = (long)((double)value / 256.0);
@@ -888,16 +863,14 @@ namespace ControllerComm
 			{
 				if (mvarWordOrder == 1)
 				{
-					int num = NrOfBytes;
-					for (int i = num; i >= 1; i += -1)
+					for (int i = NrOfBytes; i >= 1; i += -1)
 					{
 						result = result * 256 + Strings.Asc(Strings.Mid(value, i, 1));
 					}
 				}
 				else
 				{
-					int num2 = NrOfBytes;
-					for (int j = 1; j <= num2; j++)
+					for (int j = 1; j <= NrOfBytes; j++)
 					{
 						result = result * 256 + Strings.Asc(Strings.Mid(value, j, 1));
 					}
