@@ -52,7 +52,7 @@ namespace Robotics.Tests
         }
 
         [Fact]
-        public void J11_TypedValuesRoundTripThroughThePlc_ClassicAndOptimisedWrites()
+        public void TypedValuesRoundTripThroughThePlc_ClassicAndOptimisedWrites()
         {
             using (PlcServer server = UnitBank())
             {
@@ -96,7 +96,7 @@ namespace Robotics.Tests
         }
 
         [Fact]
-        public void J12_SaveActualDataThenLoadDataGivesTheSavedValuesBack()
+        public void SaveActualDataThenLoadDataGivesTheSavedValuesBack()
         {
             string file = Path.GetTempFileName();
             using (PlcServer server = UnitBank())
@@ -121,7 +121,7 @@ namespace Robotics.Tests
         }
 
         [Fact]
-        public void J13_NamedVariablesAreWrittenToTheLog()
+        public void NamedVariablesAreWrittenToTheLog()
         {
             string names = Path.GetTempFileName(), log = Path.GetTempFileName();
             string Line(string name, string type, string address)
@@ -163,7 +163,7 @@ namespace Robotics.Tests
         }
 
         [Fact]
-        public void J14_DiagnosticsCountTheReadsPerChannel()
+        public void DiagnosticsCountTheReadsPerChannel()
         {
             using (PlcServer server = UnitBank())
             {

@@ -15,7 +15,7 @@ using Xunit;
 // under Mono.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// J19-J20: DrawWindow and its tools, hosted in a Form as the program hosts them (run under Xvfb).
+// DrawWindow and its tools, hosted in a Form as the program hosts them (run under Xvfb).
 public class DrawWindowTests : IDisposable
 {
     private readonly Form form = new Form { Width = 700, Height = 500 };

@@ -25,7 +25,7 @@ namespace Robotics.Tests
         }
 
         [Fact]
-        public void J25_V3_IdentificationBuildsTheDataMapThatTalksToThePlc()
+        public void V3_IdentificationBuildsTheDataMapThatTalksToThePlc()
         {
             using (PlcServer server = Plc.Start(true))
             {
@@ -64,7 +64,7 @@ namespace Robotics.Tests
         }
 
         [Fact]
-        public void J25_V2_DataMapTalksToThePlcAndItsModesAreTheLinksModes()
+        public void V2_DataMapTalksToThePlcAndItsModesAreTheLinksModes()
         {
             using (PlcServer server = Plc.Start(true))
             {

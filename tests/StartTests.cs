@@ -12,7 +12,7 @@ using Xunit;
 namespace Robotics.Tests
 {
     /// <summary>
-    /// Issue 7: the main window, made as Main makes it, against the PLC stand-in.
+    /// The main window, made as Main makes it, against the PLC stand-in.
     /// </summary>
     public class StartTests
     {
