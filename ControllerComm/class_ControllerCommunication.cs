@@ -1807,16 +1807,16 @@ namespace ControllerComm
                             {
                                 sLine_split = sLine.Split(';');
                                 VarNameData.name = sLine_split[1];
-                                var t_var1 = Conversions.ToString(Conversion.Val(Strings.Mid(Strings.Trim(sLine_split[26]), 4)));
+                                var wordAddress = Conversions.ToString(Conversion.Val(Strings.Mid(Strings.Trim(sLine_split[26]), 4)));
                                 // Field 28 is overwritten with the trimmed field 27, so a line
                                 // needs at least 29 fields.
                                 sLine_split[28] = Strings.Trim(sLine_split[27]);
-                                string t_var2;
+                                string bitOffset;
                                 if (Operators.CompareString(sLine_split[28], "", false) == 0)
-                                    t_var2 = Conversions.ToString(0);
+                                    bitOffset = Conversions.ToString(0);
                                 else
-                                    t_var2 = Conversions.ToString(Conversion.Val(Strings.Mid(sLine_split[27], 2)));
-                                VarNameData.address = (int)Math.Round(Conversions.ToDouble(t_var1) * 16d + Conversions.ToDouble(t_var2));
+                                    bitOffset = Conversions.ToString(Conversion.Val(Strings.Mid(sLine_split[27], 2)));
+                                VarNameData.address = (int)Math.Round(Conversions.ToDouble(wordAddress) * 16d + Conversions.ToDouble(bitOffset));
                                 VarNameData.vartype = VariableNameType.tUnknown;
                                 switch (sLine_split[2])
                                 {
