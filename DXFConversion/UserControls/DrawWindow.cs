@@ -1104,13 +1104,25 @@ namespace DXFConversion.UserControls
             intern_x2 = maxX;
             intern_y2 = maxY;
             getDimensionInformation();
-            _getScale(intern_x1, intern_y1, intern_x2, intern_y2);
+            getDimensionFigureInformation(intern_x1, intern_y1, intern_x2, intern_y2);
+            this._privateInternRefreshDrawing(clear, intern_x1, intern_y1, intern_x2, intern_y2);
+        }
+
+        /// <summary>
+        /// Fixes the scale to the given extents and builds the arrows and help lines of the
+        /// dimensions with that pixel factor.
+        /// </summary>
+        private void getDimensionFigureInformation(double minX, double minY, double maxX, double maxY)
+        {
+            _getScale(minX, minY, maxX, maxY);
+
+            _dimensionInformation = new List<IStandardFigureInformation>();
+
             foreach (DimensionInfo info in _dimensionInfo)
             {
                 var v = getSingleDimensionFigureInfo(info, Factor);
                 if (v != null) _dimensionInformation.AddRange(v);
             }
-            this._privateInternRefreshDrawing(clear, intern_x1, intern_y1, intern_x2, intern_y2);
         }
 
         int _lastMarginType = 0;    // 0=none, 1=fixed, 2=percentage
@@ -1201,15 +1213,7 @@ namespace DXFConversion.UserControls
             // computed afterwards can then widen the final view.
             if (_dimensionInfo != null)
             {
-                _getScale(TotalMinimum.X, TotalMinimum.Y, TotalMaximum.X, TotalMaximum.Y);
-
-                _dimensionInformation = new List<IStandardFigureInformation>();
-
-                foreach (DimensionInfo info in _dimensionInfo)
-                {
-                    var v = getSingleDimensionFigureInfo(info, Factor);
-                    if (v != null) _dimensionInformation.AddRange(v);
-                }
+                getDimensionFigureInformation(TotalMinimum.X, TotalMinimum.Y, TotalMaximum.X, TotalMaximum.Y);
 
                 GetMinMaxTexts(_dimensionInfo, ref TotalMinimum, ref TotalMaximum);
             }
@@ -1904,7 +1908,7 @@ namespace DXFConversion.UserControls
                                 double x2 = orgpos.X + radius;
                                 double y2 = orgpos.Y + radius;
                                     
-                                EntityBase[] ents = FigureInformation.Where(x => x.Figure != null).SelectMany(x => x.Figure?.Entities.Where(y => y.InRange(x1, y1, x2, y2)))
+                                EntityBase[] ents = FigureInformation.Where(x => x.Figure != null).SelectMany(x => x.Figure.Entities.Where(y => y.InRange(x1, y1, x2, y2)))
                                             .ToArray();
                                 // Every pair of nearby entities is tested once (j2 > j1), so the
                                 // cost grows with the square of the number of entities in range.
