@@ -235,9 +235,9 @@ namespace DXFConversion.Entities
             var properties = typeof(T).GetProperties();
             foreach (var prop in properties)
             {
-                var value = prop.CanRead && prop.CanWrite && prop.GetIndexParameters().Length == 0 ? prop.GetValue(_t) : null;
-                var cloneableInterface = value == null ? null : Array.Find(value.GetType().GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public), m => m.Name == "Clone" && !m.IsGenericMethodDefinition && m.GetParameters().Length == 0);
-                if (cloneableInterface != null)
+                var cloneableInterface = prop.PropertyType.GetMethod("Clone", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public, null, Type.EmptyTypes, null);
+                var value = prop.GetIndexParameters().Length == 0 ? prop.GetValue(_t) : null;
+                if (cloneableInterface != null && value != null && prop.CanWrite)
                 {
                     prop.SetValue(_t, cloneableInterface.Invoke(value, new object[] { }));
                 }
