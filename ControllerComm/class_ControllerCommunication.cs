@@ -535,17 +535,17 @@ namespace ControllerComm
 
         public bool AddVariableRange(int Address, int Size, bool AutoRead = true)
         {
-            return AddVariableRange(-1, -1, (long)Address, (long)Size, AutoRead, true);
+            return AddVariableRange(0, -1, (long)Address, (long)Size, AutoRead, true);
         }
 
         public bool AddVariableRange(int UnitID, int Address, int Size, bool AutoRead = true)
         {
-            return AddVariableRange(-1, UnitID, (long)Address, (long)Size, AutoRead, true);
+            return AddVariableRange(0, UnitID, (long)Address, (long)Size, AutoRead, true);
         }
 
         public bool AddVariableRange(int UnitID, long Address, long Size, bool AutoRead, bool WriteOnChange)
         {
-            return AddVariableRange(-1, UnitID, Address, Size, AutoRead, WriteOnChange);
+            return AddVariableRange(0, UnitID, Address, Size, AutoRead, WriteOnChange);
         }
 
         /// <summary>
@@ -569,7 +569,7 @@ namespace ControllerComm
                 if (AutoRead)
                     VarLocations[NrOfVarLocations].ReadType = enumReadType.Continuous;
                 // WriteTypes and DiagnosticDataPerID are indexed directly by channel ID and grow
-                // to ID+2 entries. An ID of -1 from the short overloads is used as is.
+                // to ID+2 entries. The short overloads use ID 0, the channel without counters.
                 if (WriteTypes.Length < ID + 1)
                 {
                     WriteTypes = (enumWriteType[])Utils.CopyArray(WriteTypes, new enumWriteType[(ID + 1) + 1]);
@@ -665,12 +665,13 @@ namespace ControllerComm
                         // and the start of the next is under 10 registers. For example, 100 (size
                         // 10) and 115 (size 5) have a gap of 115-100-10 = 5, so they become 100
                         // with size 20. Overlapping ranges have a negative gap and are merged too.
-                        if (VarLocations[i].UnitID == VarLocations[i - 1].UnitID & VarLocations[i].Address - VarLocations[i - 1].Address - VarLocations[i - 1].Size < 10L)
+                        // Only ranges with the same read mode are merged, as the merged range keeps
+                        // the lower range's read mode and ID.
+                        if (VarLocations[i].UnitID == VarLocations[i - 1].UnitID & VarLocations[i].ReadType == VarLocations[i - 1].ReadType & VarLocations[i].Address - VarLocations[i - 1].Address - VarLocations[i - 1].Size < 10L)
                         {
-                            // The merged size runs from the lower start to the end of the higher
-                            // range. If the higher range ends before the lower one does, the
-                            // result is shorter than the lower range.
-                            VarLocations[i - 1].Size = (int)(VarLocations[i].Address - VarLocations[i - 1].Address + VarLocations[i].Size);
+                            // The merged size runs from the lower start to the end of whichever
+                            // range ends last, so a range inside the lower one leaves it whole.
+                            VarLocations[i - 1].Size = Math.Max(VarLocations[i - 1].Size, (int)(VarLocations[i].Address - VarLocations[i - 1].Address + VarLocations[i].Size));
                             int lastMove = NrOfVarLocations - 1;
                             for (j = i; j <= lastMove; j++)
                                 VarLocations[j] = VarLocations[j + 1];
@@ -901,8 +902,8 @@ namespace ControllerComm
                                 n = 2 + 4 + writeItem.NrOfValues * numberOfBytesToBeWritten;
                                 // When the next item would not fit, bRetry closes this batch. The
                                 // same item is not advanced past and becomes the first one of the
-                                // next batch.
-                                if ((p + n) < mvarMaxFrameLength)
+                                // next batch, where it is taken even if it alone is too big.
+                                if ((p + n) < mvarMaxFrameLength || numberOfBufferEntries == 0)
                                 {
                                     bNotToBig = true;
                                     for (k = 1; k <= numberOfBufferEntries; k++)

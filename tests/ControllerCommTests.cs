@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using ControllerComm;
 using PlcStandIn;
@@ -81,6 +82,12 @@ namespace Robotics.Tests
                 var sw = Stopwatch.StartNew();
                 Assert.True(link.Update());
                 Assert.InRange(sw.ElapsedMilliseconds, 0, 2000);
+                // a 60-register string is more than one frame's share, and goes in a frame of its own
+                link.AddVariableRange(2, Unit, 40L, 60L, true, true);
+                link.SetValue_String(Unit, 40, 0, new string('x', 120), 120);
+                var update = System.Threading.Tasks.Task.Run(() => link.Update());
+                Assert.True(update.Wait(5000) && update.Result);
+                Assert.Equal(0x7878, server.Get(Unit, 98));
                 link.Disconnect();
 
                 var reader = NewLink(server);
@@ -177,6 +184,27 @@ namespace Robotics.Tests
                 Assert.Equal(4L, link.Diagnostics.MessageCounter);
                 Assert.Equal(1, link.Diagnostics.ReadsPerUpdate.Min);
                 Assert.Equal(2, link.Diagnostics.ReadsPerUpdate.Max);
+                link.Disconnect();
+            }
+        }
+
+        [Fact]
+        public void MergedRangesKeepReadingEveryRegister()
+        {
+            using (PlcServer server = UnitBank())
+            {
+                server.Set(Unit, 199, 0);
+                var link = NewLink(server);
+                link.AddVariableRange(2, Unit, 100L, 20L, true, true);
+                link.AddVariableRange(3, Unit, 105L, 5L, true, true);     // inside 100..119
+                link.AddVariableRange(4, Unit, 140L, 5L, false, true);    // read once, 5 below the next
+                link.AddVariableRange(5, Unit, 150L, 5L, true, true);
+                Assert.True(link.AddVariableRange(Unit, 170, 5));         // a short form, without an ID
+                Assert.True(link.Update());
+                foreach (int address in new[] { 118, 152, 172 })
+                    server.Set(Unit, address, 11);
+                Assert.True(link.Update());
+                Assert.Equal(new short[] { 11, 11, 11 }, new[] { 118, 152, 172 }.Select(a => link.GetValue_Int16(Unit, a, 0)));
                 link.Disconnect();
             }
         }
