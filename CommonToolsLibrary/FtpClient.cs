@@ -87,13 +87,13 @@ namespace CommonToolsLibrary
                         bytesRead = ftpStream.Read(byteBuffer, 0, bufferSize);
                     }
                 }
-                catch (Exception ex) { Console.WriteLine(ex.ToString()); }
+                catch (Exception ex) { sLastError = ex.ToString(); Console.WriteLine(sLastError); }
                 /* Resource Cleanup */
                 localFileStream.Close();
                 ftpStream.Close();
                 ftpResponse.Close();
                 ftpRequest = null;
-                return true;
+                return sLastError == "";
             }
             catch (Exception e) { sLastError = e.ToString(); Console.WriteLine(sLastError); }
             return false;
@@ -146,13 +146,13 @@ namespace CommonToolsLibrary
                         bytesSent = localFileStream.Read(byteBuffer, 0, bufferSize);
                     }
                 }
-                catch (Exception ex) { Console.WriteLine(ex.ToString()); }
+                catch (Exception ex) { sLastError = ex.ToString(); Console.WriteLine(sLastError); }
                 localFileStream.Close();
                 // Closing the request stream ends the data transfer. No response is read for
                 // uploads.
                 ftpStream.Close();
                 ftpRequest = null;
-                return true;
+                return sLastError == "";
             }
             catch (Exception e) { sLastError = e.ToString(); Console.WriteLine(sLastError); }
             return false;

@@ -275,9 +275,9 @@ namespace CommonToolsLibrary
             }
             else
             {
-                // Only angles strictly below endAngle are accepted here, so in the wrapped case
-                // the end boundary uses no tolerance.
-                if (endAngle < startAngle && angle < endAngle)
+                // In the wrapped case, angles up to endAngle are accepted here, with the same
+                // tolerance as the other boundaries.
+                if (endAngle < startAngle && endAngle - angle > -_accuracy)
                     return true;
             }
             return false;

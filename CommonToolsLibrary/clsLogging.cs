@@ -249,8 +249,8 @@ namespace CommonToolsLibrary
             DateTime n = DateTime.Now;
 
             TimeSpan ts = n.TimeOfDay;
-            // A timestamp is used only if its year is after 2000, and then only its time of day.
-            // Both results always fall on today's date.
+            // A timestamp is used only if its year is after 2000. Both results then fall on its
+            // date, else on today's.
             if (timeStamp.Year > 2000)
                 ts = timeStamp.TimeOfDay;
 
@@ -259,10 +259,10 @@ namespace CommonToolsLibrary
             int i = Convert.ToInt32(ts.Ticks / LogFileTime.Ticks);
             TimeSpan ts1 = TimeSpan.FromTicks(LogFileTime.Ticks * i);
             TimeSpan ts2 = ts1.Add(LogFileTime);
-            n = DateTime.Now;
+            n = timeStamp.Year > 2000 ? timeStamp : DateTime.Now;
             n = n.Date;
             startTime = n.AddTicks(ts1.Ticks);
-            n = DateTime.Now;
+            n = timeStamp.Year > 2000 ? timeStamp : DateTime.Now;
             n = n.Date;
             endTime = n.AddTicks(ts2.Ticks);
         }
@@ -425,11 +425,11 @@ namespace CommonToolsLibrary
 
             if (string.IsNullOrEmpty(Path)) Path = ApplicationPath;
 
-            // The date part always comes from DateTime.Now; only the slice times follow timeStamp.
-            // The result is Path + Prefix + yyMMdd + "_09h00m_10h00m" + Extention.
+            // The date part and the slice times follow timeStamp, or DateTime.Now when it has no
+            // year after 2000. The result is Path + Prefix + yyMMdd + "_09h00m_10h00m" + Extention.
             string fileName = Path +
                 _prefix +
-                DateTime.Now.ToString("yyMMdd") + "_" +
+                (timeStamp.Year > 2000 ? timeStamp : DateTime.Now).ToString("yyMMdd") + "_" +
                 n1.Hours.ToString().PadLeft(2, '0') + "h" + n1.Minutes.ToString().PadLeft(2, '0') + "m_" +
                 n2.Hours.ToString().PadLeft(2, '0') + "h" + n2.Minutes.ToString().PadLeft(2, '0') + "m" +
                 Extention;

@@ -209,6 +209,11 @@ namespace Tests
                 Assert.EndsWith("  first", lines[0]);
                 Assert.Equal("second", lines[1]);
                 Assert.Equal(2, seen.Count);
+                DateTime past = DateTime.Now.AddDays(-2);
+                log.Add(past, "late");
+                Assert.EndsWith("  late", File.ReadAllLines(Assert.Single(Directory.GetFiles(dir, "N_" + past.ToString("yyMMdd") + "_*")))[0]);
+                log.GetFileTimes(past, out DateTime sliceStart, out DateTime sliceEnd);
+                Assert.InRange(past, sliceStart, sliceEnd);
 
                 // files created before the days kept go (Mono reads creation as last write time)
                 string old = Path.Combine(dir, "N_old.txt");
@@ -262,6 +267,10 @@ namespace Tests
                 Assert.False(ftp.download("missing.txt", Path.Combine(local, "x.txt")));
                 Assert.NotEqual("", ftp.sLastError);
                 Assert.False(new FtpClient($"ftp://127.0.0.1:{port}", "robot", "wrong").upload("u.txt", Path.Combine(local, "down.txt")));
+                // the connection drops in the middle of a download and of an upload
+                Assert.False(new FtpClient($"ftp://127.0.0.1:{FtpThatDropsTheData()}", "robot", "pw").download("big.txt", Path.Combine(local, "big.txt")));
+                File.WriteAllBytes(Path.Combine(local, "big.txt"), new byte[10000000]);
+                Assert.False(new FtpClient($"ftp://127.0.0.1:{FtpThatDropsTheData()}", "robot", "pw").upload("big.txt", Path.Combine(local, "big.txt")));
             }
             finally
             {
@@ -270,6 +279,52 @@ namespace Tests
                 Directory.Delete(root, true);
                 Directory.Delete(local, true);
             }
+        }
+
+        /// <summary>Speaks enough FTP to start one transfer, moves part of it, then resets the data connection.</summary>
+        private static int FtpThatDropsTheData()
+        {
+            var control = new TcpListener(System.Net.IPAddress.Loopback, 0);
+            var data = new TcpListener(System.Net.IPAddress.Loopback, 0);
+            control.Start();
+            data.Start();
+            int dataPort = ((System.Net.IPEndPoint)data.LocalEndpoint).Port;
+            new Thread(() =>
+            {
+                using (TcpClient client = control.AcceptTcpClient())
+                using (var reader = new StreamReader(client.GetStream()))
+                using (var writer = new StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\r\n" })
+                {
+                    writer.WriteLine("220 ready");
+                    string line;
+                    while ((line = reader.ReadLine()) != null)
+                    {
+                        string command = line.Split(' ')[0].ToUpperInvariant();
+                        if (command == "USER") writer.WriteLine("331 password");
+                        else if (command == "PASS") writer.WriteLine("230 logged in");
+                        else if (command == "PWD") writer.WriteLine("257 \"/\"");
+                        else if (command == "PASV") writer.WriteLine($"227 passive (127,0,0,1,{dataPort / 256},{dataPort % 256})");
+                        else if (command == "RETR" || command == "STOR")
+                        {
+                            writer.WriteLine("150 sending");
+                            using (TcpClient dataClient = data.AcceptTcpClient())
+                            {
+                                if (command == "RETR")
+                                    dataClient.GetStream().Write(new byte[5000], 0, 5000);
+                                else
+                                    dataClient.GetStream().Read(new byte[5000], 0, 5000);
+                                Thread.Sleep(500);
+                                dataClient.LingerState = new LingerOption(true, 0);
+                            }
+                            writer.WriteLine("426 connection lost");
+                        }
+                        else writer.WriteLine("200 ok");
+                    }
+                }
+                control.Stop();
+                data.Stop();
+            }) { IsBackground = true }.Start();
+            return ((System.Net.IPEndPoint)control.LocalEndpoint).Port;
         }
 
         private static bool CanConnect(int port)
@@ -298,6 +353,7 @@ namespace Tests
             Assert.Equal(0.7, MyMath.Trunc(0.7, 0.1), 9);
             Assert.Equal(0.3, MyMath.Floor(0.3, 0.1), 9);
             Assert.Equal(7.3, MyMath.Round(7.3, 0));
+            Assert.True(MyMath.AngleWithing2AnglesDegr(90, 0, 90));
 
             uint bits = 0;
             MyMath.SetBit(ref bits, 3);
