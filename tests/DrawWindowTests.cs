@@ -101,6 +101,7 @@ public class DrawWindowTests : IDisposable
         var zoom = new DrawWindowZoom { Width = 60, Height = 400 };
         form.Controls.Add(zoom);
         zoom.DrawWindow = drawWindow;
+        zoom.DrawWindow = drawWindow;
         var rescaled = new List<double>();
         drawWindow.Rescaled += s => rescaled.Add(s);
         ShowForm();

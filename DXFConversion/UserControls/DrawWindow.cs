@@ -905,6 +905,7 @@ namespace DXFConversion.UserControls
         {
             for (int i = 0; i < FigureInformation.Count; i++)
             {
+                if (FigureInformation[i] == null) continue;
                 FigureInformation[i].Selected = false;
                 FigureInformation[i].Figure.ClearSelection();
             }

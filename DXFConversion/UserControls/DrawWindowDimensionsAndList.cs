@@ -536,14 +536,14 @@ namespace DXFConversion.UserControls
             get { return _selectedFigure; }
             set
             {
-                // Row r is taken to hold FigureInformation[r]. The match is by reference, and only
-                // the first matching row is selected.
+                // Each row's Tag holds its figure. The match is by reference, and only the first
+                // matching row is selected.
                 if (_selectedFigure != value)
                 {
                     grid.ClearSelection();
                     for (int r = 0; r < grid.Rows.Count; r++)
                     {
-                        if (value == DrawWindow.FigureInformation[r])
+                        if (value == grid.Rows[r].Tag)
                         {
                             grid.Rows[r].Selected = true;
                             break;
@@ -585,7 +585,7 @@ namespace DXFConversion.UserControls
             // The grid may select a row on its own while rows are added, so the selected figure is
             // read back from the grid after the rebuild.
             if (grid.SelectedRows.Count > 0)
-                _selectedFigure = DrawWindow.FigureInformation[grid.SelectedRows[0].Index];
+                _selectedFigure = (IStandardFigureInformation)grid.SelectedRows[0].Tag;
             else
                 _selectedFigure = null;
             refreshListBusy = false;
@@ -605,7 +605,7 @@ namespace DXFConversion.UserControls
                 case 0: // Enabled
                     // Assigning the value here updates the figure itself. The drawing is refreshed
                     // below for any column change.
-                    DrawWindow.FigureInformation[e.RowIndex].Enabled = (bool)grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
+                    ((IStandardFigureInformation)grid.Rows[e.RowIndex].Tag).Enabled = (bool)grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
                     break;
                 case 3: // Mode
                     int v = 0;
@@ -613,7 +613,7 @@ namespace DXFConversion.UserControls
                     // keeps showing the typed text.
                     if (int.TryParse(grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString(), out v))
                     {
-                        DrawWindow.FigureInformation[e.RowIndex].Mode = v;
+                        ((IStandardFigureInformation)grid.Rows[e.RowIndex].Tag).Mode = v;
                     }
                     break;
             }
@@ -634,28 +634,27 @@ namespace DXFConversion.UserControls
         {
             if (refreshListBusy)
                 return;
-            // Only the first selected row sets SelectedFigure, but every selected row index is
-            // passed to SelectFigures.
+            // Only the first selected row sets SelectedFigure, but the FigureInformation index of
+            // every selected row is passed to SelectFigures.
             if (grid.SelectedRows.Count > 0)
-                _selectedFigure = DrawWindow.FigureInformation[grid.SelectedRows[0].Index];
+                _selectedFigure = (IStandardFigureInformation)grid.SelectedRows[0].Tag;
             else
                 _selectedFigure = null;
 
             int[] indexes = new int[grid.SelectedRows.Count];
             for (int i = 0; i < indexes.Length; i++)
-                indexes[i] = grid.SelectedRows[i].Index;
+                indexes[i] = DrawWindow.FigureInformation.IndexOf((IStandardFigureInformation)grid.SelectedRows[i].Tag);
             DrawWindow.SelectFigures(indexes);
         }
 
 
 
-        private void FigureListSelectionChanged(int index)
+        private void FigureListSelectionChanged(int figureIndex, int index)
         {
             if (DrawWindow == null)
                 return;
-            // selectedFigure is the row of the most recently clicked "..." button. Entity
-            // selections from any open dialog are applied against that row.
-            DrawWindow.SelectEntity(selectedFigure, index);
+            // figureIndex is the figure of the dialog that raised the selection.
+            DrawWindow.SelectEntity(figureIndex, index);
         }
 
         private void grid_CellContentClick(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
@@ -667,15 +666,16 @@ namespace DXFConversion.UserControls
                 if (e.RowIndex < 0)
                     return;
 
-                // This is remembered so that FigureListSelectionChanged knows which figure the
-                // dialog's entity index belongs to.
-                selectedFigure = e.RowIndex;
+                // This is handed to FigureListSelectionChanged with each of this dialog's entity
+                // indexes, so it knows which figure they belong to.
+                selectedFigure = DrawWindow.FigureInformation.IndexOf((IStandardFigureInformation)grid.Rows[e.RowIndex].Tag);
+                int figureIndex = selectedFigure;
 
                 Figure fig = DrawWindow.FigureInformation[selectedFigure].Figure;
 
                 DrawWindowFigureListForm fDialog = new DrawWindowFigureListForm(fig);
                 // Attach to events    
-                fDialog.SelectionChanged += FigureListSelectionChanged;
+                fDialog.SelectionChanged += index => FigureListSelectionChanged(figureIndex, index);
 
                 fDialog.Text = "Figure " + DrawWindow.FigureInformation[selectedFigure].Name +
                     "    (layer : " + fig.Layer + ")";

@@ -54,10 +54,8 @@ namespace DXFConversion.UserControls
                 // A null assignment is ignored, so the previous window stays bound.
                 if (value == null)
                     return;
-                // Bindings are cleared only when the window changes; assigning the same window
-                // again adds a second binding to ScaleBar.
-                if (drawWindow != value)
-                    ScaleBar.DataBindings.Clear();
+                // Bindings are cleared on every assignment, so ScaleBar holds one binding.
+                ScaleBar.DataBindings.Clear();
                 drawWindow = value;
                 // Two-way binding of the track bar to the window's Scale; the bar only accepts 10
                 // to 5000.
