@@ -127,6 +127,12 @@ namespace Robotics.Tests
             Find(ao, "Txt_SetAnalogValue").Text = "3000";
             ((Button)Find(ao, "Cmd_SetAnalog")).PerformClick();
             Assert.True(WaitFor(() => probe.PCComm.IO.AnalogOutputs_SetValue[1] == 4096));
+            Find(ao, "Txt_SetAnalogValue").Text = "1.4";   // 1.91 counts
+            ((Button)Find(ao, "Cmd_SetAnalog")).PerformClick();
+            Assert.True(WaitFor(() => probe.PCComm.IO.AnalogOutputs_SetValue[1] == 2));
+            Find(ao, "Txt_SetAnalogValue").Text = "-1";    // below what the output word holds
+            ((Button)Find(ao, "Cmd_SetAnalog")).PerformClick();
+            Assert.Equal(2, probe.PCComm.IO.AnalogOutputs_SetValue[1]);
         }
 
         [Fact]

@@ -76,9 +76,10 @@ namespace PD3Control.UserControls.WinForms
                     break;
             }
 
-            // Convert.ToUInt16 rounds to the nearest integer, so entering 3.7 stores 4; values
-            // below 0 or above 65535 throw OverflowException.
-            baseControl.AnalogOutput[AoNr].Value = Convert.ToUInt16(dVal);
+            // The value goes to the output as entered; the output rounds it to whole counts of its
+            // word. A value the word cannot hold (below 0 or above 65535 counts) is not written.
+            try { baseControl.AnalogOutput[AoNr].Value = dVal; }
+            catch (OverflowException) { }
         }
 
         /// <summary>
