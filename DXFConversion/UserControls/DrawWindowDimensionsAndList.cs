@@ -456,7 +456,6 @@ namespace DXFConversion.UserControls
         private System.Windows.Forms.DataGridViewTextBoxColumn DataGridViewColumn_Mode;
         private System.Windows.Forms.DataGridViewButtonColumn DataGridViewColumn_Info;
 
-        private int selectedFigure = -1;
         private int selectedEntity = -1;
 
         private System.ComponentModel.IContainer components = null;
@@ -668,16 +667,15 @@ namespace DXFConversion.UserControls
 
                 // This is handed to FigureListSelectionChanged with each of this dialog's entity
                 // indexes, so it knows which figure they belong to.
-                selectedFigure = DrawWindow.FigureInformation.IndexOf((IStandardFigureInformation)grid.Rows[e.RowIndex].Tag);
-                int figureIndex = selectedFigure;
+                int figureIndex = DrawWindow.FigureInformation.IndexOf((IStandardFigureInformation)grid.Rows[e.RowIndex].Tag);
 
-                Figure fig = DrawWindow.FigureInformation[selectedFigure].Figure;
+                Figure fig = DrawWindow.FigureInformation[figureIndex].Figure;
 
                 DrawWindowFigureListForm fDialog = new DrawWindowFigureListForm(fig);
                 // Attach to events    
                 fDialog.SelectionChanged += index => FigureListSelectionChanged(figureIndex, index);
 
-                fDialog.Text = "Figure " + DrawWindow.FigureInformation[selectedFigure].Name +
+                fDialog.Text = "Figure " + DrawWindow.FigureInformation[figureIndex].Name +
                     "    (layer : " + fig.Layer + ")";
 
                 // Show, not ShowDialog, so several figure dialogs can be open while the list stays
